@@ -11,15 +11,15 @@ namespace Play
 			Engine.RegisterScene(0, "0_Splash", Splash.Build);
 			Engine.RegisterScene(1, "1_Cutscene", Cutscene.Build);
 			Engine.RegisterScene(2, "2_MainMenu", MainMenu.Build);
-			Engine.RegisterScene(3, "3_Dash100m", () => { });
-			Engine.RegisterScene(4, "4_Hurdle100m", () => { });
-			Engine.RegisterScene(5, "5_Swimming50m", () => { });
-			Engine.RegisterScene(6, "6_Javelin", () => { });
-			Engine.RegisterScene(7, "7_Archery", () => { });
-			Engine.RegisterScene(8, "8_Weightlifting", () => { });
-			Engine.RegisterScene(9, "9_HammerThrow", () => { });
-			Engine.RegisterScene(10, "10_LongJump", () => { });
-			Engine.RegisterScene(11, "11_Podium", () => { });
+			Engine.RegisterScene(3, "3_Dash100m", Dash.Build);
+			Engine.RegisterScene(4, "4_Hurdle100m", Dash.BuildHurdle);
+			Engine.RegisterScene(5, "5_Swimming50m", Swimming.Build);
+			Engine.RegisterScene(6, "6_Javelin", Javelin.Build);
+			Engine.RegisterScene(7, "7_Archery", Archery.Build);
+			Engine.RegisterScene(8, "8_Weightlifting", Weightlifting.Build);
+			Engine.RegisterScene(9, "9_HammerThrow", HammerThrow.Build);
+			Engine.RegisterScene(10, "10_LongJump", LongJump.Build);
+			Engine.RegisterScene(11, "11_Podium", Podium.Build);
 		}
 	}
 }
