@@ -42,6 +42,9 @@ namespace Play
 			return g;
 		}
 
+		/// <summary>The object name after the command; names may hold spaces ("Shop Close Button").</summary>
+		static string Name(string[] c) => string.Join(" ", c.Skip(1));
+
 		void Command(string[] c)
 		{
 			switch (c[0])
@@ -49,7 +52,7 @@ namespace Play
 				case "wait": Frames(FramesOf(c[1])); break;
 				case "tap":
 					{
-						GameObject g = c.Length > 1 ? Target(c[1]) : null;
+						GameObject g = c.Length > 1 ? Target(Name(c)) : null;
 						if (c.Length > 1 && g == null) break;
 						int id = Input.Press(g);
 						Frames(1);
@@ -59,14 +62,14 @@ namespace Play
 					}
 				case "press":
 					{
-						GameObject g = c.Length > 1 ? Target(c[1]) : null;
+						GameObject g = c.Length > 1 ? Target(Name(c)) : null;
 						if (c.Length > 1 && g == null) break;
 						held = Input.Press(g);
 						Frames(1);
 						break;
 					}
 				case "release": Input.Release(held); held = -1; Frames(1); break;
-				case "slide": { GameObject g = Target(c[1]); if (g != null) { Input.Slide(held, g); Frames(1); } break; }
+				case "slide": { GameObject g = Target(Name(c)); if (g != null) { Input.Slide(held, g); Frames(1); } break; }
 				case "drag":
 					{
 						int frames = Math.Max(1, FramesOf(c[3]));
@@ -79,7 +82,7 @@ namespace Play
 				case "prefs":
 					foreach (var kv in PlayerPrefs.All) Engine.Print($"pref {kv.Key} = {kv.Value}");
 					break;
-				case "show": Show(c[1]); break;
+				case "show": Show(Name(c)); break;
 				default: Engine.Print($"unknown command {c[0]}"); break;
 			}
 		}
