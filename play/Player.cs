@@ -93,6 +93,9 @@ namespace Play
 			if (g == null) { Engine.Print($"show {name}: no such object"); return; }
 			string what = g.GetComponent<tk2dTextMesh>() is tk2dTextMesh t ? $" text \"{t.shown}\"" :
 				g.GetComponent<tk2dSprite>() is tk2dSprite s ? $" sprite {s.CurrentSprite.name}" : "";
+			AudioSource[] sources = g.GetComponents<AudioSource>();
+			if (sources.Length > 0)
+				what += " audio " + string.Join(", ", sources.Select(a => (a.clip ? a.clip.name : "-") + (a.isPlaying ? " playing" : "") + (a.mute ? " muted" : "")));
 			Engine.Print($"show {name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}{what}");
 		}
 	}

@@ -1,7 +1,8 @@
 // Scene 2: the main menu. The pages (main, character select, game select) lie side by side under
 // "Menu", which SwitchMenuManager slides to the page's marker; the navigation buttons, settings,
 // prompts and message box stay in front. The managers are created after what their Awake looks up,
-// and ShopManager before MainMenuManager, so that a tap closing the shop is seen by the shop first.
+// and ShopManager and LockHats before MainMenuManager: a tap that closes the shop or the hat prompt
+// is seen by them first, so MainMenuManager's lock check on that tap shows the buy button again.
 using UnityEngine;
 using static Play.Kit;
 
@@ -118,6 +119,7 @@ namespace Play
 				s.buyButton = shopBuy; s.priceText = price; s.settingsMenu = settings; s.minusMoney = minus.gameObject;
 				s.audioBuy = Clip("buy"); s.audioNoMoney = Clip("noMoney");
 			});
+			Add<LockHats>(Obj("LockHats"));
 			Add<MainMenuManager>(Obj("MainMenu Manager"), m =>
 			{
 				m.guiCamera = gui;
@@ -131,7 +133,6 @@ namespace Play
 				m.gameEventButtonSound = Clip("gameEvent");
 				m.goLoading = loading;
 			});
-			Add<LockHats>(Obj("LockHats"));
 			Add<LockLevels>(Obj("LockLevels"));
 			Add<medalSpriteManager>(Obj("medalSpriteManager"));
 			Add<toGamePrefs>(Obj("toGamePrefs", null, "gamePrefs"));
