@@ -1,0 +1,99 @@
+// The parts every event scene (3..10) has in common, as the scripts look them up.
+using UnityEngine;
+using static Play.Kit;
+
+namespace Play
+{
+	public static class EventCommon
+	{
+		public class Parts
+		{
+			public Camera mainCamera, guiCamera;
+			public SoundManager sound;
+			public MusicScript music;
+			public PauseMenuManager pause;
+			/// <summary>The player's rig "Animator" (tag Animator): its Animator takes the player's triggers.</summary>
+			public GameObject animator;
+			public GameObject charInitPos;
+		}
+
+		static readonly string[] names = { "DA", "DU", "DI", "DO" };
+		static readonly string[] hatTags = { "DaHatParent", "DuHatParent", "DiHatParent", "DoHatParent" };
+		static readonly string[] faceTags = { "daFace", "duFace", "diFace", "doFace" };
+		static readonly int[] hatOffset = { 0, 1, 2, 1 };
+
+		/// <summary>
+		/// Makes: "Main Camera" (MainCamera) and "Gui Camera" (GuiCamera); under `character` (the
+		/// object the event moves for the player) the rig "Animator" (tag Animator; Animator and
+		/// AudioSource) holding CHARACTER_DA..DO, each with MODEL_XX (Animator,
+		/// ChooseAnimationController), its hat parent (tag DaHatParent…, 22 hats laid out as
+		/// ChooseHatScript reads them), its face (tag daFace…), api_flame (DA), tanah_pokok (DO),
+		/// and charInitPos (tag charInitPos) at the character; ChooseHatScript; SoundManager;
+		/// MusicScript on `gameManager`; MedalScript with medalEasy/medalMedium/medalHard/trophy,
+		/// gameModeText and medalBadge; "PauseMenuManager" with its window, buttons (PauseButton,
+		/// CloseButton, SoundButton, RetryButton, MenuButton, TutorialButton, CloseTutorialButton),
+		/// TutorialWindow, PauseButtonScenePos/PauseButtonOutPos; AndroidBackButton.
+		/// The event's own placement script (CharacterPlacementScript…) and its alien are its own.
+		/// Call it before the event's own objects whose Awake needs SoundManager.instance.
+		/// </summary>
+		public static Parts Build(GameObject gameManager, Transform character)
+		{
+			var p = new Parts();
+			p.mainCamera = Camera("Main Camera", "MainCamera", new Vector3(0, 5, -20));
+			p.guiCamera = Camera("Gui Camera", "GuiCamera", new Vector3(0, 0, -100));
+			p.sound = Sound();
+
+			p.animator = Obj("Animator", character, "Animator");
+			Add<Animator>(p.animator);
+			Source(p.animator);
+			p.charInitPos = Obj("charInitPos", character, "charInitPos");
+			for (int c = 0; c < 4; c++)
+			{
+				GameObject body = Obj("CHARACTER_" + names[c], p.animator.transform);
+				GameObject model = Obj("MODEL_" + names[c], body.transform);
+				Add<Animator>(model);
+				Add<ChooseAnimationController>(model);
+				GameObject hats = Obj(names[c] + "_Hats", model.transform, hatTags[c]);
+				for (int i = 0; i < 22 + hatOffset[c]; i++)
+					Obj(i < hatOffset[c] ? "Head" + i : "Hat" + (i - hatOffset[c]), hats.transform);
+				Obj(names[c] + "_Eyes", model.transform, faceTags[c]);
+				if (c == 0) Obj("api_flame", model.transform);
+				if (c == 3) Obj("tanah_pokok", model.transform);
+			}
+			Add<ChooseHatScript>(Obj("ChooseHatScript"));
+
+			p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
+
+			GameObject medals = Obj("MedalBar");
+			foreach (var tag in new[] { "medalEasy", "medalMedium", "medalHard", "trophy" }) Sprite(tag, medals.transform, tag);
+			Text("gameModeText", medals.transform);
+			Sprite("medalBadge", medals.transform);
+			Add<MedalScript>(medals);
+
+			GameObject pauseMenu = Obj("PauseMenuManager");
+			GameObject outPos = Obj("PauseButtonOutPos", pauseMenu.transform, null, new Vector3(20, 8, 0));
+			Obj("PauseButtonScenePos", pauseMenu.transform, null, new Vector3(12, 8, 0));
+			GameObject window = Obj("PauseWindow", pauseMenu.transform);
+			GameObject tutorial = Obj("TutorialWindow", pauseMenu.transform);
+			p.pause = Add<PauseMenuManager>(pauseMenu, m =>
+			{
+				m.guiCamera = p.guiCamera;
+				m.pauseWindow = window;
+				m.tutorialWindow = tutorial;
+				m.pauseButton = Button("PauseButton", pauseMenu.transform);
+				m.pauseButton.transform.position = outPos.transform.position;
+				m.closeButton = Button("CloseButton", window.transform);
+				m.soundButton = Button("SoundButton", window.transform, null, "2. Sound");
+				m.retryButton = Button("RetryButton", window.transform);
+				m.menuButton = Button("MenuButton", window.transform);
+				m.tutorialButton = Button("TutorialButton", window.transform);
+				m.closeTutorialButton = Button("CloseTutorialButton", tutorial.transform);
+				m.pauseButtonSound = Clip("pause"); m.closeButtonSound = Clip("close"); m.pauseMenuSound = Clip("pauseMenu");
+			});
+			window.SetActive(false);
+			tutorial.SetActive(false);
+			Add<AndroidBackButton>(Obj("AndroidBackButton"));
+			return p;
+		}
+	}
+}
