@@ -43,32 +43,10 @@ namespace Play
 			p.guiCamera = Camera("Gui Camera", "GuiCamera", new Vector3(0, 0, -100));
 			p.sound = Sound();
 
-			p.animator = Obj("Animator", character, "Animator");
-			Add<Animator>(p.animator);
-			Source(p.animator);
+			p.animator = Characters(character);
 			p.charInitPos = Obj("charInitPos", character, "charInitPos");
-			for (int c = 0; c < 4; c++)
-			{
-				GameObject body = Obj("CHARACTER_" + names[c], p.animator.transform);
-				GameObject model = Obj("MODEL_" + names[c], body.transform);
-				Add<Animator>(model);
-				Add<ChooseAnimationController>(model);
-				GameObject hats = Obj(names[c] + "_Hats", model.transform, hatTags[c]);
-				for (int i = 0; i < 22 + hatOffset[c]; i++)
-					Obj(i < hatOffset[c] ? "Head" + i : "Hat" + (i - hatOffset[c]), hats.transform);
-				Obj(names[c] + "_Eyes", model.transform, faceTags[c]);
-				if (c == 0) Obj("api_flame", model.transform);
-				if (c == 3) Obj("tanah_pokok", model.transform);
-			}
-			Add<ChooseHatScript>(Obj("ChooseHatScript"));
-
 			p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
-
-			GameObject medals = Obj("MedalBar");
-			foreach (var tag in new[] { "medalEasy", "medalMedium", "medalHard", "trophy" }) Sprite(tag, medals.transform, tag);
-			Text("gameModeText", medals.transform);
-			Sprite("medalBadge", medals.transform);
-			Add<MedalScript>(medals);
+			Medals();
 
 			GameObject pauseMenu = Obj("PauseMenuManager");
 			GameObject outPos = Obj("PauseButtonOutPos", pauseMenu.transform, null, new Vector3(20, 8, 0));
@@ -94,6 +72,40 @@ namespace Play
 			tutorial.SetActive(false);
 			Add<AndroidBackButton>(Obj("AndroidBackButton"));
 			return p;
+		}
+
+		/// <summary>The player's rig "Animator" under `character`, with the four characters, their hats
+		/// and faces, and ChooseHatScript.</summary>
+		public static GameObject Characters(Transform character)
+		{
+			GameObject rig = Obj("Animator", character, "Animator");
+			Add<Animator>(rig);
+			Source(rig);
+			for (int c = 0; c < 4; c++)
+			{
+				GameObject body = Obj("CHARACTER_" + names[c], rig.transform);
+				GameObject model = Obj("MODEL_" + names[c], body.transform);
+				Add<Animator>(model);
+				Add<ChooseAnimationController>(model);
+				GameObject hats = Obj(names[c] + "_Hats", model.transform, hatTags[c]);
+				for (int i = 0; i < 22 + hatOffset[c]; i++)
+					Obj(i < hatOffset[c] ? "Head" + i : "Hat" + (i - hatOffset[c]), hats.transform);
+				Obj(names[c] + "_Eyes", model.transform, faceTags[c]);
+				if (c == 0) Obj("api_flame", model.transform);
+				if (c == 3) Obj("tanah_pokok", model.transform);
+			}
+			Add<ChooseHatScript>(Obj("ChooseHatScript"));
+			return rig;
+		}
+
+		/// <summary>MedalScript with its medal objects, gameModeText and medalBadge.</summary>
+		public static MedalScript Medals()
+		{
+			GameObject medals = Obj("MedalBar");
+			foreach (var tag in new[] { "medalEasy", "medalMedium", "medalHard", "trophy" }) Sprite(tag, medals.transform, tag);
+			Text("gameModeText", medals.transform);
+			Sprite("medalBadge", medals.transform);
+			return Add<MedalScript>(medals);
 		}
 	}
 }

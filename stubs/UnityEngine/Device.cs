@@ -23,7 +23,7 @@ namespace UnityEngine
 		class Finger { public int id; public Vector2 pos, delta; public TouchPhase phase; public GameObject over; public bool lifted, began; }
 		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly Dictionary<GameObject, Vector2> spots = new Dictionary<GameObject, Vector2>();
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysPressed = new HashSet<KeyCode>();
 		static Vector3 mouse;
 		static GameObject mouseOver, mousePressedOn;
 		static bool mouseDown, mouseUp, mouseHeld;
@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			fingers.Clear(); spots.Clear(); keysDown.Clear(); keysHeld.Clear(); moves.Clear();
+			fingers.Clear(); spots.Clear(); keysDown.Clear(); keysPressed.Clear(); keysHeld.Clear(); moves.Clear();
 			mouse = Vector3.zero; mouseOver = mousePressedOn = null; mouseDown = mouseUp = mouseHeld = false; acceleration = Vector3.zero;
 		}
 		static Vector2 SpotOf(GameObject g)
@@ -89,13 +89,16 @@ namespace UnityEngine
 			var f = fingers.FirstOrDefault(x => x.id == id);
 			if (f != null && frames > 0) moves.Add((f, new Vector2(dx / frames, dy / frames), frames));
 		}
-		public static void Key(KeyCode k) => keysDown.Add(k);
+		/// <summary>A key goes down for the next frame.</summary>
+		public static void Key(KeyCode k) => keysPressed.Add(k);
 		public static bool Held => fingers.Any(f => !f.lifted);
 
 		internal static void BeginFrame()
 		{
 			fingers.RemoveAll(f => f.phase == TouchPhase.Ended);
 			keysDown.Clear();
+			keysDown.UnionWith(keysPressed);
+			keysPressed.Clear();
 			foreach (var f in fingers)
 			{
 				if (f.began) { f.began = false; f.phase = TouchPhase.Began; f.delta = Vector2.zero; }
