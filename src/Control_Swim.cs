@@ -390,7 +390,7 @@ public class Control_Swim : MonoBehaviour {
 
 
 		//Player Not Holding Ready Button
-		if (isReady) {
+		if (isReady && isDive) {
 
 			isPower = true;
 			// Set by AnimJump once the dive animation is nearly over. This starts the power system
