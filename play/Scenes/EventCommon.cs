@@ -35,8 +35,9 @@ namespace Play
 		/// TutorialWindow, PauseButtonScenePos/PauseButtonOutPos; AndroidBackButton.
 		/// The event's own placement script (CharacterPlacementScript…) and its alien are its own.
 		/// Call it before the event's own objects whose Awake needs SoundManager.instance.
+		/// `music: false` leaves MusicScript out (archery plays its jingles by Control_Sound).
 		/// </summary>
-		public static Parts Build(GameObject gameManager, Transform character)
+		public static Parts Build(GameObject gameManager, Transform character, bool music = true)
 		{
 			var p = new Parts();
 			p.mainCamera = Camera("Main Camera", "MainCamera", new Vector3(0, 5, -20));
@@ -45,7 +46,7 @@ namespace Play
 
 			p.animator = Characters(character);
 			p.charInitPos = Obj("charInitPos", character, "charInitPos");
-			p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
+			if (music) p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
 			Medals();
 
 			GameObject pauseMenu = Obj("PauseMenuManager");

@@ -222,6 +222,7 @@ namespace UnityEngine
 				return n;
 			}
 			GameObject root = Copy(src, null);
+			root.name = src.name + "(Clone)";
 			if (parent) root.transform.SetParent(parent, false);
 			foreach (var c in map.Values.OfType<Component>().Where(c => !(c is Transform)))
 				Remap(c, map);

@@ -295,7 +295,7 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform t) => LookAt(t.position);
+		public void LookAt(Transform t) { if (t) LookAt(t.position); }
 		public void LookAt(Vector3 p) => rotation = Quaternion.LookRotation(p - position);
 		public void LookAt(Vector3 p, Vector3 up) => rotation = Quaternion.LookRotation(p - position, up);
 	}
