@@ -76,8 +76,8 @@ public class PlayNextMode : MonoBehaviour {
 						
 						case "7. Javelin_1":
 							PlayerPrefs.SetString("gameMode", "javelin");
-							// Only javelin, weightlifting and long jump also set fromMenu to true
-							// before loading.
+							// The round-based events set fromMenu to true before loading, so
+							// they start again at round one.
 							PlayerPrefs.SetString("fromMenu", "true");
 							MainMenuManager.lastLevelLoaded = 6;
 							SceneManager.LoadScene("6_Javelin");
@@ -85,6 +85,7 @@ public class PlayNextMode : MonoBehaviour {
 						
 						case "9. Archery_1":
 							PlayerPrefs.SetString("gameMode", "archery");
+							PlayerPrefs.SetString("fromMenu", "true");
 							MainMenuManager.lastLevelLoaded = 7;
 							SceneManager.LoadScene("7_Archery");
 						break;
@@ -98,6 +99,7 @@ public class PlayNextMode : MonoBehaviour {
 						
 						case "13. Hammer Trow_1":
 							PlayerPrefs.SetString("gameMode", "hammerThrow");
+							PlayerPrefs.SetString("fromMenu", "true");
 							MainMenuManager.lastLevelLoaded = 9;
 							SceneManager.LoadScene("9_HammerThrow");
 						break;

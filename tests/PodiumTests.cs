@@ -18,6 +18,17 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void PlayNextIntoArcheryStartsAtRoundOne()
+		{
+			var g = new Game(11, "wait 1\ntap dummyBadge\nwait 1.5\n",
+				("gameMode", "dash"), ("fWinTime", 10.5f), ("fAlienTime", 11.2f), ("dashMedals", 3), ("hurdleMedals", 4), ("swimMedals", 4),
+				("javelinMedals", 3), ("iGameRound", 2), ("iRound1Score", 26));
+			Assert.True(g.Printed("scene 7 7_Archery loaded"), g.Output);
+			Assert.False(g.Printed("Round1: \"26\""), g.Output);
+			Assert.Null(g.Pref("fromMenu"));
+		}
+
+		[Fact]
 		public void ALossChangesNeitherMedalsNorGold()
 		{
 			var g = new Game(11, "wait 1\nshow Billboard_Podium\n",
