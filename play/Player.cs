@@ -44,6 +44,8 @@ namespace Play
 
 		void Command(string[] c)
 		{
+			// An object's name may hold spaces: tap, press, slide and show take the rest of the line.
+			if (c.Length > 2 && (c[0] == "tap" || c[0] == "press" || c[0] == "slide" || c[0] == "show")) c = new[] { c[0], string.Join(" ", c.Skip(1)) };
 			switch (c[0])
 			{
 				case "wait": Frames(FramesOf(c[1])); break;
