@@ -11,9 +11,13 @@ namespace Play
 	{
 		public static void Build()
 		{
-			Common();
-			Camera("DefaultMask Cam", null, new Vector3(0, 3, -10));
-			Obj("GameCameraPosition", null, null, new Vector3(0, 0, -10));
+			GameObject manager = Obj("GameManager", null, "GameManager");
+			GameObject lifter = Obj("Weightlifter", null, "characterAnimation");
+			EventCommon.Parts common = EventCommon.Build(manager, lifter.transform);
+			Add<CharacterAnimationManager>(lifter, c => c.PlayerCharacter = common.animator);
+			// The camera starts on the weight board and zooms out to the game view once a weight is chosen.
+			Camera("DefaultMask Cam", null, common.mainCamera.transform.position);
+			Obj("GameCameraPosition", null, null, new Vector3(0, 3, -25));
 
 			// The instruction and the ready/go signs (the timer's goReady 0..3).
 			GameObject ready = Sprite("Ready").gameObject;
@@ -51,7 +55,7 @@ namespace Play
 			Obj("TimerBarPosition", null, null, new Vector3(0, 4, 0));
 			Obj("TimerBarOutPosition", null, null, new Vector3(0, 8, 0));
 
-			Obj("HOLDER_MEDALCOUNT", null, null, new Vector3(-6, 8, 0));
+			GameObject.Find("MedalBar").transform.SetParent(Obj("HOLDER_MEDALCOUNT", null, null, new Vector3(-6, 8, 0)).transform, false);
 			Obj("MedalCountPosition", null, null, new Vector3(-6, 4, 0));
 			Obj("MedalCountOutPos", null, null, new Vector3(-6, 8, 0));
 
@@ -102,7 +106,9 @@ namespace Play
 			GameObject loading = Text("LoadingText").gameObject;
 			loading.SetActive(false);
 
-			GameObject manager = Obj("GameManager", null, "GameManager");
+			common.pause.tk2dPowerBarWeight = powerBar;
+			common.pause.tk2dTimerBarWeight = timerBar;
+
 			Add<Weightlifting_StatesManager>(manager);
 			Add<Weightlifting_Timer>(manager, t =>
 			{
@@ -128,22 +134,6 @@ namespace Play
 			});
 			Add<Weightlifting_ResetGame>(manager, r => { r.tStartEnd = transitionEnd; r.iSpeed = 10; r.goLoadingText = loading; });
 			Add<Weightlifting_Balance>(manager);
-		}
-
-		// Until the common parts of an event scene land: the cameras, the sound, the medals and the
-		// lifter's animation manager.
-		static void Common()
-		{
-			Camera("Main Camera", "MainCamera", new Vector3(0, 3, -10));
-			Camera("Gui Camera", "GuiCamera");
-			Sound();
-			foreach (var tag in new[] { "medalEasy", "medalMedium", "medalHard", "trophy" }) Sprite(tag, null, tag);
-			Text("gameModeText");
-			Sprite("medalBadge");
-			Add<MedalScript>(Obj("MedalScript"));
-			GameObject model = Obj("MODEL_DA");
-			Add<Animator>(model);
-			Add<CharacterAnimationManager>(Obj("CharacterAnimation", null, "characterAnimation"), c => c.PlayerCharacter = model);
 		}
 	}
 }
