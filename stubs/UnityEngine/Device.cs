@@ -20,7 +20,7 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		class Finger { public int id; public Vector2 pos, delta; public TouchPhase phase; public GameObject over; public bool lifted, began; }
+		class Finger { public int id; public Vector2 pos, delta; public TouchPhase phase; public GameObject over; public bool lifted, began, slid; }
 		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly Dictionary<GameObject, Vector2> spots = new Dictionary<GameObject, Vector2>();
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysPressed = new HashSet<KeyCode>();
@@ -81,7 +81,7 @@ namespace UnityEngine
 			var f = fingers.FirstOrDefault(x => x.id == id);
 			if (f == null) return;
 			Vector2 to = SpotOf(over);
-			f.delta = to - f.pos; f.pos = to; f.over = over; f.phase = TouchPhase.Moved;
+			f.delta = to - f.pos; f.pos = to; f.over = over; f.phase = TouchPhase.Moved; f.slid = true;
 		}
 		/// <summary>The held finger moves by (dx, dy) pixels over the given frames, staying on its object.</summary>
 		public static void Drag(int id, float dx, float dy, int frames)
@@ -103,7 +103,8 @@ namespace UnityEngine
 			{
 				if (f.began) { f.began = false; f.phase = TouchPhase.Began; f.delta = Vector2.zero; }
 				else if (f.lifted) { f.phase = TouchPhase.Ended; f.delta = Vector2.zero; }
-				else if (f.phase != TouchPhase.Moved || f.delta == Vector2.zero) { f.phase = TouchPhase.Stationary; f.delta = Vector2.zero; }
+				else if (f.slid) f.slid = false;
+				else { f.phase = TouchPhase.Stationary; f.delta = Vector2.zero; }
 			}
 			for (int i = 0; i < moves.Count; i++)
 			{

@@ -52,8 +52,9 @@ namespace UnityEngine
 				float t1 = (-e[i] - o[i]) / d[i], t2 = (e[i] - o[i]) / d[i];
 				tmin = Mathf.Max(tmin, Mathf.Min(t1, t2)); tmax = Mathf.Min(tmax, Mathf.Max(t1, t2));
 			}
-			if (tmax < Mathf.Max(tmin, 0)) return false;
-			float t = Mathf.Max(tmin, 0);
+			// As in Unity, a ray that starts inside the box does not meet it.
+			if (tmin < 0 || tmax < tmin) return false;
+			float t = tmin;
 			Vector3 p = ray.origin + ray.direction * t;
 			float dist = Vector3.Distance(ray.origin, p);
 			if (dist > maxDistance) return false;
