@@ -53,6 +53,8 @@ namespace UnityEngine
 				tmin = Mathf.Max(tmin, Mathf.Min(t1, t2)); tmax = Mathf.Min(tmax, Mathf.Max(t1, t2));
 			}
 			if (tmax < Mathf.Max(tmin, 0)) return false;
+			// A ray that starts inside the box does not hit it, as in Unity.
+			if (tmin < 0) return false;
 			float t = Mathf.Max(tmin, 0);
 			Vector3 p = ray.origin + ray.direction * t;
 			float dist = Vector3.Distance(ray.origin, p);
