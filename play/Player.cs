@@ -90,6 +90,8 @@ namespace Play
 			if (g == null) { Engine.Print($"show {name}: no such object"); return; }
 			string what = g.GetComponent<tk2dTextMesh>() is tk2dTextMesh t ? $" text \"{t.shown}\"" :
 				g.GetComponent<tk2dSprite>() is tk2dSprite s ? $" sprite {s.CurrentSprite.name}" : "";
+			if (g.transform.localScale != Vector3.one) what += $" scale {g.transform.localScale}";
+			if (g.GetComponent<Animator>() is Animator a && a.triggers.Count > 0) what += $" triggers {string.Join(",", a.triggers.Distinct())}";
 			Engine.Print($"show {name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}{what}");
 		}
 	}

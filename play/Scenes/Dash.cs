@@ -56,7 +56,7 @@ namespace Play
 			{
 				a.isHurdle = hurdle;
 				a.iRayLine = 4; a.iDetectLine = 0.2f; a.iRayGround = 1.2f;
-				a.iJumpHeight = 1; a.fJumpPower = 100; a.iCurrentGravity = 4;
+				a.iJumpHeight = 1; a.fJumpPower = 100; a.iCurrentGravity = 3;
 				a.aHit = Clip("alienHit"); a.aJump = Clip("alienJump"); a.aFall = Clip("alienFall");
 			});
 
