@@ -149,7 +149,7 @@ namespace Play
 		/// <summary>A countdown graphic: shown at scale 0 until Control_Timer pops it up.</summary>
 		static Transform Countdown(string name, GameObject gui)
 		{
-			Transform t = Sprite(name, gui.transform).transform;
+			Transform t = Obj(name, gui.transform).transform;
 			t.localScale = Vector3.zero;
 			return t;
 		}
