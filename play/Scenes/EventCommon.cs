@@ -34,7 +34,9 @@ namespace Play
 		/// CloseButton, SoundButton, RetryButton, MenuButton, TutorialButton, CloseTutorialButton),
 		/// TutorialWindow, PauseButtonScenePos/PauseButtonOutPos; AndroidBackButton.
 		/// The event's own placement script (CharacterPlacementScript…) and its alien are its own.
-		/// Call it before the event's own objects whose Awake needs SoundManager.instance.
+		/// Call it before the event's own objects whose Awake needs SoundManager.instance. When the
+		/// GameManager's Awake needs MedalScript.instance, call Medals() before making the GameManager:
+		/// Build then makes no second one.
 		/// </summary>
 		public static Parts Build(GameObject gameManager, Transform character)
 		{
@@ -46,7 +48,7 @@ namespace Play
 			p.animator = Characters(character);
 			p.charInitPos = Obj("charInitPos", character, "charInitPos");
 			p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
-			Medals();
+			if (Object.FindObjectOfType<MedalScript>() == null) Medals();
 
 			GameObject pauseMenu = Obj("PauseMenuManager");
 			GameObject outPos = Obj("PauseButtonOutPos", pauseMenu.transform, null, new Vector3(20, 8, 0));
