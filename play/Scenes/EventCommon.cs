@@ -34,11 +34,10 @@ namespace Play
 		/// CloseButton, SoundButton, RetryButton, MenuButton, TutorialButton, CloseTutorialButton),
 		/// TutorialWindow, PauseButtonScenePos/PauseButtonOutPos; AndroidBackButton.
 		/// The event's own placement script (CharacterPlacementScript…) and its alien are its own.
-		/// Call it before the event's own objects whose Awake needs SoundManager.instance. When the
-		/// GameManager's Awake needs MedalScript.instance, call Medals() before making the GameManager:
-		/// Build then makes no second one.
+		/// Call it before the event's own objects whose Awake needs SoundManager.instance.
+		/// `music: false` leaves MusicScript out (archery plays its jingles by Control_Sound).
 		/// </summary>
-		public static Parts Build(GameObject gameManager, Transform character)
+		public static Parts Build(GameObject gameManager, Transform character, bool music = true)
 		{
 			var p = new Parts();
 			p.mainCamera = Camera("Main Camera", "MainCamera", new Vector3(0, 5, -20));
@@ -47,8 +46,8 @@ namespace Play
 
 			p.animator = Characters(character);
 			p.charInitPos = Obj("charInitPos", character, "charInitPos");
-			p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
-			if (Object.FindObjectOfType<MedalScript>() == null) Medals();
+			if (music) p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
+			Medals();
 
 			GameObject pauseMenu = Obj("PauseMenuManager");
 			GameObject outPos = Obj("PauseButtonOutPos", pauseMenu.transform, null, new Vector3(20, 8, 0));

@@ -14,14 +14,14 @@ namespace Play
 
 		public static void Build()
 		{
-			// JavelinRounds' Awake asks MedalScript.instance: the medals are made (and awoken) first.
-			EventCommon.Medals();
 			GameObject gameManager = Obj("GameManager", null, "GameManager");
 			// Layer 10 is the one the forward ray ignores: the runner's own box.
 			GameObject player = Box("Player", null, "Character", new Vector3(-300, 0, 0), new Vector3(2, 4, 2));
 			player.layer = 10;
 			Add<triggerColliderScript>(player);
 			var common = EventCommon.Build(gameManager, player.transform);
+			// JavelinRounds reads MedalScript.instance in Awake: the manager wakes under a holder made after it.
+			gameManager.transform.SetParent(Obj("Managers").transform);
 
 			// The throw clip calls swapJavelinNow(1); a dummy javelin in each model's hand.
 			common.animator.GetComponent<Animator>().Clip("AnimJavelinThrow", 1f, (0.4f, "swapJavelinNow", 1));
@@ -48,9 +48,9 @@ namespace Play
 
 			// The screen, away from the track.
 			Transform gui = Obj("Gui", null, null, new Vector3(0, -1000, 0)).transform;
-			GameObject power1 = Button("PowerButton", gui, "PowerButton");
-			GameObject power2 = Button("PowerButton2", gui, "PowerButton2");
-			Sprite("PowerBar", gui, "PowerBar");
+			Button("PowerButton", gui, "PowerButton");
+			Button("PowerButton2", gui, "PowerButton2");
+			common.pause.tk2dGuiPowerBar = Sprite("PowerBar", gui, "PowerBar");
 			Obj("PowerBar_Start", gui);
 			Obj("PowerBar_End", gui).transform.localPosition = new Vector3(0, 10, 0);
 			Transform ready = Sprite("Ready", gui).transform;
@@ -62,9 +62,9 @@ namespace Play
 			GameObject angle = Obj("AngleVisuals", gui, "angleVisuals");
 			Obj("AnglePointer", angle.transform, "throwVisual");
 			Text("DegreeText", angle.transform, "degreeText");
-			Text("DistanceText", gui, "textDistance", "0.00 M");
+			Text("DistanceText", gui, "textDistance");
 			tk2dTextMesh round = Text("RoundText", gui);
-			GameObject reload = Text("ReloadText", gui, null, "Tap to continue").gameObject;
+			GameObject reload = Text("ReloadText", gui).gameObject;
 			reload.SetActive(false);
 
 			GameObject board = Obj("ScoreHolder", gui);
@@ -75,7 +75,7 @@ namespace Play
 			Obj("1st_Placeholder", board.transform).transform.localPosition = new Vector3(0, 1, 0);
 			Obj("2nd_Placeholder", board.transform).transform.localPosition = new Vector3(0, -1, 0);
 			Text("PlayerName", board.transform, "playerNameText");
-			Text("AlienName", board.transform, "alienNameText", "ALIEN");
+			Text("AlienName", board.transform, "alienNameText");
 			var playerScores = new tk2dTextMesh[3];
 			var alienScores = new tk2dTextMesh[3];
 			for (int i = 0; i < 3; i++)
@@ -91,7 +91,7 @@ namespace Play
 			Obj("TransitionLogo", gui, "TransitionLogo").transform.localPosition = new Vector3(30, 0, 0);
 			GameObject logoEnd = Obj("TransitionEnd", gui);
 			logoEnd.transform.localPosition = new Vector3(-10, 0, 0);
-			GameObject loading = Text("LoadingText", gui, null, "Loading").gameObject;
+			GameObject loading = Text("LoadingText", gui).gameObject;
 			loading.SetActive(false);
 
 			Add<Control_JavelinRunScript>(gameManager, r =>
@@ -114,8 +114,8 @@ namespace Play
 			});
 			Add<Control_JavelinPlayer>(gameManager);
 			Add<Control_JavelinCamera>(gameManager);
-			Add<Control_JavelinResetGameScript>(gameManager, r => { r.tStartEnd = logoEnd.transform; r.iSpeed = 10; r.iLevelSelection = 6; r.goLoadingText = loading; });
-			Add<Javelin_Input>(gameManager, i => i.audioThrowComment = Clips("throwComment", 3));
+			Add<Control_JavelinResetGameScript>(gameManager, r => { r.tStartEnd = logoEnd.transform; r.iSpeed = 10; r.goLoadingText = loading; });
+			Add<Javelin_Input>(gameManager);
 			Add<Javelin_ScoreBoard>(gameManager, s =>
 			{
 				s.HolderObject = board.transform; s.holderEndPos = boardEnd.transform;
