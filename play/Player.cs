@@ -42,17 +42,16 @@ namespace Play
 			return g;
 		}
 
-		/// <summary>The object name after the command; names may hold spaces ("Shop Close Button").</summary>
-		static string Name(string[] c) => string.Join(" ", c.Skip(1));
-
 		void Command(string[] c)
 		{
+			// An object's name may hold spaces: tap, press, slide and show take the rest of the line.
+			if (c.Length > 2 && (c[0] == "tap" || c[0] == "press" || c[0] == "slide" || c[0] == "show")) c = new[] { c[0], string.Join(" ", c.Skip(1)) };
 			switch (c[0])
 			{
 				case "wait": Frames(FramesOf(c[1])); break;
 				case "tap":
 					{
-						GameObject g = c.Length > 1 ? Target(Name(c)) : null;
+						GameObject g = c.Length > 1 ? Target(c[1]) : null;
 						if (c.Length > 1 && g == null) break;
 						int id = Input.Press(g);
 						Frames(1);
@@ -62,14 +61,14 @@ namespace Play
 					}
 				case "press":
 					{
-						GameObject g = c.Length > 1 ? Target(Name(c)) : null;
+						GameObject g = c.Length > 1 ? Target(c[1]) : null;
 						if (c.Length > 1 && g == null) break;
 						held = Input.Press(g);
 						Frames(1);
 						break;
 					}
 				case "release": Input.Release(held); held = -1; Frames(1); break;
-				case "slide": { GameObject g = Target(Name(c)); if (g != null) { Input.Slide(held, g); Frames(1); } break; }
+				case "slide": { GameObject g = Target(c[1]); if (g != null) { Input.Slide(held, g); Frames(1); } break; }
 				case "drag":
 					{
 						int frames = Math.Max(1, FramesOf(c[3]));
@@ -82,7 +81,7 @@ namespace Play
 				case "prefs":
 					foreach (var kv in PlayerPrefs.All) Engine.Print($"pref {kv.Key} = {kv.Value}");
 					break;
-				case "show": Show(Name(c)); break;
+				case "show": Show(c[1]); break;
 				default: Engine.Print($"unknown command {c[0]}"); break;
 			}
 		}
@@ -95,7 +94,9 @@ namespace Play
 				g.GetComponent<tk2dSprite>() is tk2dSprite s ? $" sprite {s.CurrentSprite.name}" : "";
 			AudioSource[] sources = g.GetComponents<AudioSource>();
 			if (sources.Length > 0)
-				what += " audio " + string.Join(", ", sources.Select(a => (a.clip ? a.clip.name : "-") + (a.isPlaying ? " playing" : "") + (a.mute ? " muted" : "")));
+				what += " audio " + string.Join(", ", sources.Select(x => (x.clip ? x.clip.name : "-") + (x.isPlaying ? " playing" : "") + (x.mute ? " muted" : "")));
+			if (g.transform.localScale != Vector3.one) what += $" scale {g.transform.localScale}";
+			if (g.GetComponent<Animator>() is Animator a && a.triggers.Count > 0) what += $" triggers {string.Join(",", a.triggers.Distinct())}";
 			Engine.Print($"show {name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}{what}");
 		}
 	}
