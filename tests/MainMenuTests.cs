@@ -62,13 +62,18 @@ namespace Games.Tests
 		{
 			var g = new Game(2, "tap SettingsButton\ntap SoundButton\ntap MusicButton\nshow SoundManager\ntap FacebookButton\nwait 1.2\n" +
 				"tap MoreGamesButton\nwait 1.2\ntap YouTubeSettingsButton\nwait 1.2\ntap CreditsButton\nwait 0.5\ntap CreditsScreen\nshow CreditsScreen\n" +
-				"wait 3\ntap CreditsScreen\nshow CreditsScreen\ntap SettingsCloseButton\nshow Settings Menu\ntap YouTubeButton\nwait 1.2\n");
+				"wait 3\ntap CreditsScreen\nshow CreditsScreen\ntap SettingsCloseButton\nshow Settings Menu\ntap YouTubeButton\nwait 1.2\n" +
+				// To the dash and back to the menu through the pause menu: the choice holds; then music on again.
+				"tap GameEvents100mDash\nwait 1.5\nkey Escape\nwait 0.2\ntap MenuButton\nwait 1.5\ntap SettingsButton\ntap MusicButton\nshow SoundManager\n");
 			Assert.True(g.Printed("SoundButton: sprite SettingsMenu_SoundOff") && g.Printed("MusicButton: sprite SettingsMenu_MusicOff"), g.Output);
 			Assert.True(g.Printed("settingsMenuButton playing muted, -, -, -, mainTheme muted"), g.Output);
 			foreach (var url in new[] { "https://www.facebook.com/", "fb://page/", "market://play.google.com/", "https://play.google.com/", "https://www.youtube.com/user/", "https://www.youtube.com/watch" })
 				Assert.True(g.Printed("open URL " + url), g.Output);
 			Assert.True(g.Printed("show CreditsScreen: inactive", after: "show CreditsScreen: active"), g.Output);
 			Assert.True(g.Printed("show Settings Menu: inactive"), g.Output);
+			const string again = "scene 2 2_MainMenu loaded";
+			Assert.True(g.Printed("SoundButton: sprite SettingsMenu_SoundOff", after: again) && g.Printed("MusicButton: sprite SettingsMenu_MusicOn", after: again), g.Output);
+			Assert.True(g.Printed("audio - muted, - muted, -, settingsMenuButton playing muted, -, -, -, mainTheme playing\n", after: again), g.Output);
 		}
 
 		[Fact]
@@ -87,14 +92,14 @@ namespace Games.Tests
 		public void LockedEventsShowTheMedalsNeededAndUnlockedOnesLoad()
 		{
 			var g = new Game(2, "tap PlayButton\ntap NextButton\nwait 1\ntap GameEventsArchery\nwait 0.3\nshow MessageBox\ntap MessageBox\nwait 0.5\nshow MessageBox\n" +
-				"tap GameEventsJavelin\nwait 1.2\n", ("dashMedals", 4), ("hurdleMedals", 4), ("swimMedals", 3));
+				"tap GameEventsJavelin\nwait 0.5\nprefs\nwait 0.7\n", ("dashMedals", 4), ("hurdleMedals", 4), ("swimMedals", 3));
 			Assert.True(g.Printed("Medal100mDash: sprite Medals 4") && g.Printed("Medal100mSwimming: sprite Medals 3"), g.Output);
 			Assert.True(g.Printed("GameEventsJavelin: sprite 7. Javelin_1") && !g.Printed("GameEventsArchery: sprite"), g.Output);
 			Assert.True(g.Printed("You need 4 more medal(s)"), g.Output);
 			Assert.True(g.Printed("show MessageBox: inactive", after: "show MessageBox: active"), g.Output);
 			Assert.True(g.Printed("scene 6 6_Javelin loaded"), g.Output);
 			Assert.Equal("javelin", g.Pref("gameMode"));
-			Assert.Equal("true", g.Pref("fromMenu"));
+			Assert.True(g.Printed("pref fromMenu = true"), g.Output);	// the javelin takes it when it starts
 
 			g = new Game(2, "tap GameEvents110mHurdles\nwait 0.3\ntap GameEvents100mDash\nwait 1.2\n");
 			Assert.True(g.Printed("HURDLE IS LOCKED!\n\nYou need 3 more medal(s)"), g.Output);
