@@ -76,8 +76,8 @@ public class PlayNextMode : MonoBehaviour {
 						
 						case "7. Javelin_1":
 							PlayerPrefs.SetString("gameMode", "javelin");
-							// Only javelin, weightlifting and long jump also set fromMenu to true
-							// before loading.
+							// Javelin, weightlifting, hammer throw and long jump, whose rounds start
+							// over on fromMenu, also set it to true before loading.
 							PlayerPrefs.SetString("fromMenu", "true");
 							MainMenuManager.lastLevelLoaded = 6;
 							SceneManager.LoadScene("6_Javelin");
@@ -98,6 +98,7 @@ public class PlayNextMode : MonoBehaviour {
 						
 						case "13. Hammer Trow_1":
 							PlayerPrefs.SetString("gameMode", "hammerThrow");
+							PlayerPrefs.SetString("fromMenu", "true");
 							MainMenuManager.lastLevelLoaded = 9;
 							SceneManager.LoadScene("9_HammerThrow");
 						break;
