@@ -112,6 +112,7 @@ namespace Play
 				t.audioReady = Clip("ready"); t.audioGo = Clip("go"); t.audioFalse = Clip("foul");
 			});
 			Add<HammerThrow_Input>(gm, i => i.audiojumpComment = Clips("throwComment", 2));
+			Add<ShowDistance_Calculation>(gm);
 			Add<HammerThrow_Rounds>(gm);
 			Add<HammerThrow_Scoreboard>(gm, s =>
 			{
@@ -120,7 +121,6 @@ namespace Play
 				s.playerScores = playerScores;
 				s.alienScores = alienScores;
 			});
-			Add<ShowDistance_Calculation>(gm);
 			Add<HammerThrow_ThrowSimulation>(gm, s => { s.audioSwoosh = Clip("swoosh"); s.audioLanded = Clip("landed"); });
 			Add<HammerThrow_Camera>(gm);
 			Add<HammerThrow_AudioManager>(gm, a =>
