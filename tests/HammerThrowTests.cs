@@ -77,5 +77,17 @@ namespace Games.Tests
 			Assert.Equal(System.Math.Max(r1, r3), F(g, "hammerThrowBest"));
 			Assert.NotNull(g.Pref("ht_alienRound3Score"));
 		}
+
+		[Fact]
+		public void PlayNextFromThePodiumStartsAtRoundOne()
+		{
+			// A dash win brings the medals to 23, hammer throw's threshold; an old match is on record.
+			var g = new Game(11, "wait 1\ntap dummyBadge\nwait 1\n", ("gameMode", "dash"), ("fWinTime", 10.5f), ("fAlienTime", 11.2f),
+				("dashMedals", 3), ("hurdleMedals", 4), ("swimMedals", 4), ("javelinMedals", 4), ("archeryMedals", 4), ("weightLiftingMedals", 3),
+				("ht_currentRound", 4), ("ht_round2Score", 55f));
+			Assert.True(g.Printed("FROM MENU", after: "scene 9 9_HammerThrow loaded"), g.Output);
+			Assert.Equal("1", g.Pref("ht_currentRound"));
+			Assert.Null(g.Pref("ht_round2Score"));
+		}
 	}
 }
