@@ -151,6 +151,7 @@ namespace UnityEngine
 		static void Step(Coroutine c)
 		{
 			c.wait = null;
+			c.frame = Time.frameCount;
 			while (c.stack.Count > 0 && !c.done)
 			{
 				IEnumerator e = c.stack.Peek();
@@ -172,7 +173,8 @@ namespace UnityEngine
 			foreach (var c in coroutines.ToList())
 			{
 				if (c.owner.isDestroyed) c.done = true;
-				if (!c.done && Ready(c)) Step(c);
+				// A coroutine that ran this frame (just started) goes on in the next one, as in Unity.
+				if (!c.done && c.frame != Time.frameCount && Ready(c)) Step(c);
 			}
 			coroutines.RemoveAll(c => c.done);
 		}

@@ -39,7 +39,7 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			triggers.Add(name);
-			if (clips.ContainsKey(name)) { state = name; clock = 0; Fire(-1, 0); }
+			if (clips.ContainsKey(name)) { state = name; clock = -1; }
 		}
 		public void ResetTrigger(string name) { }
 		public void SetBool(string n, bool v) => parameters[n] = v;
@@ -54,7 +54,7 @@ namespace UnityEngine
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
 			float len = state != null && clips.TryGetValue(state, out var c) ? c.length : 1;
-			return new AnimatorStateInfo { length = len, normalizedTime = clock / len, state = state };
+			return new AnimatorStateInfo { length = len, normalizedTime = Mathf.Max(clock, 0) / len, state = state };
 		}
 
 		int lastFrame = -1;
@@ -64,9 +64,10 @@ namespace UnityEngine
 			// Unity starts the default state again when the object is enabled again.
 			if (lastFrame != Time.frameCount - 1) state = null;
 			lastFrame = Time.frameCount;
-			if (state == null) { state = ""; clock = 0; if (clips.ContainsKey("")) Fire(-1, 0); }
+			if (state == null) { state = ""; clock = -1; }
+			// A clip just started (clock -1) plays from 0, its events at 0 included.
 			float was = clock;
-			clock += Time.deltaTime * speed;
+			clock = Mathf.Max(clock, 0) + Time.deltaTime * speed;
 			if (clock > was) Fire(was, clock);
 		}
 		void Fire(float from, float to)

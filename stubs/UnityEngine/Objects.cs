@@ -171,6 +171,7 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal float until;
+		internal int frame;
 		internal bool done;
 	}
 
