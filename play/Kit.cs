@@ -46,6 +46,23 @@ namespace Play
 			return t;
 		}
 
+		/// <summary>Texts NAME1..NAMEn, as a scoreboard's rows.</summary>
+		public static tk2dTextMesh[] Texts(string name, int n, Transform parent, string text = "")
+		{
+			var a = new tk2dTextMesh[n];
+			for (int i = 0; i < n; i++) a[i] = Text(name + (i + 1), parent, null, text);
+			return a;
+		}
+
+		/// <summary>A sprite with its sprite animator: an effect the scripts play.</summary>
+		public static Transform SpriteAnimator(string name)
+		{
+			GameObject g = Obj(name);
+			Add<tk2dSprite>(g);
+			Add<tk2dSpriteAnimator>(g);
+			return g.transform;
+		}
+
 		public static tk2dSprite Sprite(string name, Transform parent = null, string tag = null, string sprite = "") =>
 			Add<tk2dSprite>(Obj(name, parent, tag)).Starting(sprite) as tk2dSprite;
 

@@ -34,8 +34,8 @@ namespace Play
 				.Clip("AnimHurdleHit", 0.5f, (0f, "SpriteAnimation", 5));
 			Add<EffectAnimationSprite>(common.animator, e =>
 			{
-				e.goDash = Effect("goDash"); e.goDash2 = Effect("goDash2"); e.goDashDu = Effect("goDashDu");
-				e.goJump = Effect("goJump"); e.goDrop = Effect("goDrop"); e.goHit = Effect("goHit");
+				e.goDash = SpriteAnimator("goDash"); e.goDash2 = SpriteAnimator("goDash2"); e.goDashDu = SpriteAnimator("goDashDu");
+				e.goJump = SpriteAnimator("goJump"); e.goDrop = SpriteAnimator("goDrop"); e.goHit = SpriteAnimator("goHit");
 			});
 			Add<CharacterAnimationManager>(Obj("characterAnimation", null, "characterAnimation"), a => a.PlayerCharacter = common.animator);
 
@@ -48,8 +48,8 @@ namespace Play
 				.Clip("AnimHurdleHit", 0.5f, (0f, "SpriteAnimationAlien", 5));
 			Add<EffectAnimationSpriteAlien>(alienRig, e =>
 			{
-				e.goDash = Effect("goDashAlien"); e.goDash2 = Effect("goDash2Alien");
-				e.goJump = Effect("goJumpAlien"); e.goDrop = Effect("goDropAlien"); e.goHit = Effect("goHitAlien");
+				e.goDash = SpriteAnimator("goDashAlien"); e.goDash2 = SpriteAnimator("goDash2Alien");
+				e.goJump = SpriteAnimator("goJumpAlien"); e.goDrop = SpriteAnimator("goDropAlien"); e.goHit = SpriteAnimator("goHitAlien");
 			});
 			Add<CharacterAnimationManager>(Obj("characterAlien", null, "characterAlien"), a => a.PlayerCharacter = alienRig);
 			Add<AI_Dash>(alien, a =>
@@ -136,14 +136,6 @@ namespace Play
 				});
 			Add<Control_Player>(character, p => p.isHurdle = hurdle);
 			Add<Control_BackUpTrigger>(character);
-		}
-
-		static Transform Effect(string name)
-		{
-			GameObject g = Obj(name);
-			Add<tk2dSprite>(g);
-			Add<tk2dSpriteAnimator>(g);
-			return g.transform;
 		}
 
 		/// <summary>A countdown graphic: shown at scale 0 until Control_Timer pops it up.</summary>

@@ -78,13 +78,8 @@ namespace Play
 			Sprite("BG_AlienScore", board.transform);
 			Text("PlayerName", board.transform, "playerNameText");
 			Text("AlienName", board.transform, "alienNameText", "ALIEN");
-			var playerScores = new tk2dTextMesh[3];
-			var alienScores = new tk2dTextMesh[3];
-			for (int i = 0; i < 3; i++)
-			{
-				playerScores[i] = Text("PlayerRound" + (i + 1), board.transform, null, "-");
-				alienScores[i] = Text("AlienRound" + (i + 1), board.transform, null, "-");
-			}
+			tk2dTextMesh[] playerScores = Texts("PlayerRound", 3, board.transform, "-");
+			tk2dTextMesh[] alienScores = Texts("AlienRound", 3, board.transform, "-");
 			Obj("HOLDER_MEDALCOUNT", gui);
 			Obj("MedalCount EndPos", gui, null, new Vector3(0, -4950, 0));
 

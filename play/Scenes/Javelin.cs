@@ -76,13 +76,8 @@ namespace Play
 			Obj("2nd_Placeholder", board.transform).transform.localPosition = new Vector3(0, -1, 0);
 			Text("PlayerName", board.transform, "playerNameText");
 			Text("AlienName", board.transform, "alienNameText");
-			var playerScores = new tk2dTextMesh[3];
-			var alienScores = new tk2dTextMesh[3];
-			for (int i = 0; i < 3; i++)
-			{
-				playerScores[i] = Text("PlayerScore" + (i + 1), board.transform);
-				alienScores[i] = Text("AlienScore" + (i + 1), board.transform);
-			}
+			tk2dTextMesh[] playerScores = Texts("PlayerScore", 3, board.transform);
+			tk2dTextMesh[] alienScores = Texts("AlienScore", 3, board.transform);
 			Obj("HOLDER_MEDALCOUNT", gui).transform.localPosition = new Vector3(0, 20, 0);
 			Obj("MedalCount EndPos", gui);
 

@@ -111,13 +111,5 @@ namespace Play
 			});
 			Add<Control_BackUpTrigger>(character);
 		}
-
-		static Transform SpriteAnimator(string name)
-		{
-			GameObject g = Obj(name);
-			Add<tk2dSprite>(g);
-			Add<tk2dSpriteAnimator>(g);
-			return g.transform;
-		}
 	}
 }

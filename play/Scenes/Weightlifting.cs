@@ -90,13 +90,8 @@ namespace Play
 			Sprite("BG_AlienScore", score.transform);
 			Text("PlayerName", score.transform, "playerNameText");
 			Text("AlienName", score.transform, "alienNameText");
-			var playerScores = new tk2dTextMesh[3];
-			var alienScores = new tk2dTextMesh[3];
-			for (int i = 0; i < 3; i++)
-			{
-				playerScores[i] = Text("PlayerScore" + (i + 1), score.transform);
-				alienScores[i] = Text("AlienScore" + (i + 1), score.transform);
-			}
+			tk2dTextMesh[] playerScores = Texts("PlayerScore", 3, score.transform);
+			tk2dTextMesh[] alienScores = Texts("AlienScore", 3, score.transform);
 			Obj("tapToContinueText");
 
 			// The slide between attempts: the logo moves from the right to the end position.
