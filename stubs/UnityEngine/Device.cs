@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int tapCount => 1;
 	}
 
 	public static class Input
@@ -29,7 +28,6 @@ namespace UnityEngine
 		static bool mouseDown, mouseUp, mouseHeld;
 		static Vector2 mouseDelta;
 
-		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 acceleration { get; set; }
 		public static int touchCount => fingers.Count;
 		public static Touch GetTouch(int i)
@@ -43,11 +41,8 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
 		public static bool GetMouseButton(int b) => b == 0 && mouseHeld;
 		public static bool GetKeyDown(KeyCode k) => keysDown.Contains(k);
-		public static bool GetKey(KeyCode k) => keysHeld.Contains(k) || keysDown.Contains(k);
-		public static bool GetKeyUp(KeyCode k) => false;
 		// Unity's mouse axes: the pointer's movement this frame times the axis sensitivity (0.1).
 		public static float GetAxis(string axis) => axis == "Mouse X" ? mouseDelta.x * 0.1f : axis == "Mouse Y" ? mouseDelta.y * 0.1f : 0;
-		public static float GetAxisRaw(string axis) => GetAxis(axis);
 
 		// ---- host side ----
 		static readonly List<(Finger f, Vector2 step, int frames)> moves = new List<(Finger, Vector2, int)>();
@@ -154,10 +149,8 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1280;
 		public static int height { get; set; } = 720;
-		public static int sleepTimeout { get; set; }
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	/// <summary>A real key/value store, kept in a file (Path) so that progress lasts between runs.</summary>
 	public static class PlayerPrefs

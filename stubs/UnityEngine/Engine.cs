@@ -30,7 +30,6 @@ namespace UnityEngine
 		/// <summary>Host side: an object by name (else by tag), active or not.</summary>
 		public static GameObject FindAny(string name) => objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy) ?? objects.FirstOrDefault(g => g.name == name) ?? objects.FirstOrDefault(g => g.tag == name && g.activeInHierarchy);
 		public static int SceneIndexOf(string name) => scenes.First(s => s.Value.name == name).Key;
-		public static string SceneNameOf(int index) => scenes[index].name;
 
 		/// <summary>Drops every object, coroutine and scene: a fresh engine for a test.</summary>
 		public static void Reset()
@@ -41,20 +40,20 @@ namespace UnityEngine
 			Time.Reset(); Input.Reset(); Resources.assets.Clear();
 		}
 
-		/// <summary>Loads a scene now, as the first scene of a run.</summary>
+		/// <summary>Loads a scene now: the old scene's objects go, the scene's builder runs, then Awake.</summary>
 		public static void LoadNow(int index)
 		{
-			foreach (var g in objects.ToList()) if (!g.keep) { MarkDestroyed(g); objects.Remove(g); }
+			foreach (var g in objects) MarkDestroyed(g);
+			objects.Clear();
 			coroutines.RemoveAll(c => c.owner.isDestroyed);
 			doomed.Clear();
 			sceneIndex = index; sceneName = scenes[index].name;
 			Time.timeSinceLevelLoad = 0;
 			Print($"scene {index} {sceneName} loaded");
-			int first = objects.Count;
 			building = true;
 			try { scenes[index].build(); }
 			finally { building = false; }
-			foreach (var g in objects.Skip(first).ToList()) if (g.transform.parent is null && g.activeInHierarchy) Awaken(g);
+			foreach (var g in objects.ToList()) if (g.transform.parent is null && g.activeInHierarchy) Awaken(g);
 		}
 		internal static void RequestLoad(int index) { if (!scenes.ContainsKey(index)) throw new ArgumentException($"Scene {index} couldn't be loaded"); pendingScene = index; }
 
@@ -127,11 +126,6 @@ namespace UnityEngine
 			coroutines.Add(c);
 			Step(c);
 			return c;
-		}
-		internal static IEnumerator Delayed(MonoBehaviour b, string method, float t)
-		{
-			yield return new WaitForSeconds(t);
-			Call(b, method, null);
 		}
 		internal static void StopCoroutinesUnder(GameObject g)
 		{
@@ -228,7 +222,6 @@ namespace UnityEngine
 			if (parent) root.transform.SetParent(parent, false);
 			foreach (var c in map.Values.OfType<Component>().Where(c => !(c is Transform)))
 				Remap(c, map);
-			foreach (var kv in map) if (kv.Value is GameObject g && g.transform.parent is null) { }
 			if (!building && root.activeInHierarchy) Awaken(root);
 			return map[original];
 		}
@@ -253,11 +246,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime => 1f / 60f;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static float realtimeSinceStartup => unscaledTime;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
@@ -270,7 +261,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Engine.Print(message?.ToString() ?? "Null");
 		public static void Log(object message, Object context) => Log(message);
-		public static void LogWarning(object message) => Engine.Print("warning: " + message);
 		public static void LogError(object message) => Engine.Print("error: " + message);
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
@@ -278,7 +268,6 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color color) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color color, float duration) { }
-		public static void Break() { }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
@@ -286,7 +275,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform => RuntimePlatform.Android;
-		public static int targetFrameRate { get; set; } = 60;
 		public static void OpenURL(string url) => Engine.Print("open URL " + url);
 		public static void Quit() { Engine.Print("Application.Quit"); Engine.quit = true; }
 	}
@@ -297,15 +285,14 @@ namespace UnityEngine
 		/// <summary>Host side: the prefab or asset that a path gives. A GameObject becomes an asset, out of the scene.</summary>
 		public static void Register(string path, Object asset)
 		{
-			if (asset is GameObject g) { void Out(GameObject x) { Engine.objects.Remove(x); x.asset = true; foreach (Transform c in x.transform.children) Out(c.gameObject); } Out(g); }
+			if (asset is GameObject g) { void Out(GameObject x) { Engine.objects.Remove(x); foreach (Transform c in x.transform.children) Out(c.gameObject); } Out(g); }
 			assets[path] = asset;
 		}
 		public static Object Load(string path) => assets.TryGetValue(path, out var a) ? a : null;
 		public static Object Load(string path, System.Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
 		public static T Load<T>(string path) where T : Object => Load(path) as T;
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+		public static void UnloadUnusedAssets() { }
 	}
-	public class AsyncOperation : YieldInstruction { public bool isDone => true; }
 }
 
 namespace UnityEngine.SceneManagement
@@ -315,14 +302,11 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get; internal set; }
 		public string name { get; internal set; }
 	}
-	public enum LoadSceneMode { Single, Additive }
 	public static class SceneManager
 	{
 		public static Scene GetActiveScene() => new Scene { buildIndex = Engine.sceneIndex, name = Engine.sceneName };
 		public static void LoadScene(int index) => Engine.RequestLoad(index);
 		public static void LoadScene(string name) => Engine.RequestLoad(Engine.SceneIndexOf(name));
-		public static void LoadScene(int index, LoadSceneMode mode) => LoadScene(index);
-		public static void LoadScene(string name, LoadSceneMode mode) => LoadScene(name);
 	}
 }
 

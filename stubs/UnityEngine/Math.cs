@@ -37,7 +37,6 @@ namespace UnityEngine
 		public float magnitude => Mathf.Sqrt(x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
 		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-		public void Normalize() { this = normalized; }
 		public float this[int i]
 		{
 			get => i == 0 ? x : i == 1 ? y : z;
@@ -57,11 +56,6 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 		public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-		public static Vector3 MoveTowards(Vector3 a, Vector3 b, float d)
-		{
-			Vector3 v = b - a; float m = v.magnitude;
-			return m <= d || m == 0 ? b : a + v / m * d;
-		}
 		public static float Angle(Vector3 a, Vector3 b)
 		{
 			float d = Mathf.Sqrt(a.sqrMagnitude * b.sqrMagnitude);
@@ -194,10 +188,8 @@ namespace UnityEngine
 		public const float Epsilon = float.Epsilon;
 		public static float Sin(float f) => (float)Math.Sin(f);
 		public static float Cos(float f) => (float)Math.Cos(f);
-		public static float Tan(float f) => (float)Math.Tan(f);
 		public static float Asin(float f) => (float)Math.Asin(f);
 		public static float Acos(float f) => (float)Math.Acos(f);
-		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Sqrt(float f) => (float)Math.Sqrt(f);
 		public static float Pow(float f, float p) => (float)Math.Pow(f, p);
@@ -211,21 +203,15 @@ namespace UnityEngine
 		public static float Round(float f) => (float)Math.Round(f, MidpointRounding.ToEven);
 		public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static int FloorToInt(float f) => (int)Math.Floor(f);
-		public static float Ceil(float f) => (float)Math.Ceiling(f);
-		public static int CeilToInt(float f) => (int)Math.Ceiling(f);
 		public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0, 1);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
-		public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
 		public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2); return length - Abs(t - length); }
 		public static float DeltaAngle(float a, float b) { float d = Repeat(b - a, 360); return d > 180 ? d - 360 : d; }
 		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp01(t);
-		public static float MoveTowards(float a, float b, float d) => Abs(b - a) <= d ? b : a + Sign(b - a) * d;
-		public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8);
 
 		public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime) =>
 			SmoothDamp(current, target, ref velocity, smoothTime, Infinity, Time.deltaTime);
@@ -259,8 +245,6 @@ namespace UnityEngine
 		public static Color blue => new Color(0, 0, 1);
 		public static Color yellow => new Color(1, 0.92f, 0.016f);
 		public static Color cyan => new Color(0, 1, 1);
-		public static Color grey => new Color(0.5f, 0.5f, 0.5f);
-		public static Color gray => grey;
 		public static Color clear => new Color(0, 0, 0, 0);
 		public static Color Lerp(Color x, Color y, float t)
 		{
@@ -299,7 +283,6 @@ namespace UnityEngine
 		// Set by Camera.ScreenPointToRay: the object under the finger at that screen point (the renderer's part).
 		internal GameObject picked; internal bool fromScreen;
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; picked = null; fromScreen = false; }
-		public Vector3 GetPoint(float d) => origin + direction * d;
 	}
 
 	public struct RaycastHit
@@ -308,7 +291,6 @@ namespace UnityEngine
 		public Vector3 point { get; internal set; }
 		public float distance { get; internal set; }
 		public Transform transform => collider?.transform;
-		public Rigidbody rigidbody => collider?.GetComponent<Rigidbody>();
 	}
 
 	public struct LayerMask
@@ -316,8 +298,6 @@ namespace UnityEngine
 		public int value;
 		public static implicit operator int(LayerMask m) => m.value;
 		public static implicit operator LayerMask(int v) => new LayerMask { value = v };
-		public static int NameToLayer(string name) => name == "Default" ? 0 : name == "Ignore Raycast" ? 2 : name == "UI" ? 5 : -1;
-		public static int GetMask(params string[] names) { int m = 0; foreach (var n in names) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
 	}
 
 	public struct Bounds

@@ -23,7 +23,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object o) => Engine.Destroy(o, 0);
 		public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
-		public static void DontDestroyOnLoad(Object o) { var go = o as GameObject ?? (o as Component)?.gameObject; if (go) go.transform.root.gameObject.keep = true; }
 
 		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
 		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
@@ -42,7 +41,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool selfActive = true, keep, asset;
+		internal bool selfActive = true;
 		public string tag = "Untagged";
 		public int layer;
 		public Transform transform { get; }
@@ -101,7 +100,6 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(t);
 			Attach(c);
-			if (c is Collider && GetComponent<Renderer>() is null) { }
 			if (!Engine.building && activeInHierarchy) Engine.Awake(c);
 			return c;
 		}
@@ -162,7 +160,6 @@ namespace UnityEngine
 	{
 		bool on = true;
 		public bool enabled { get => on; set => on = value; }
-		public bool isActiveAndEnabled => on && go.activeInHierarchy;
 	}
 
 	public class Coroutine
@@ -178,21 +175,13 @@ namespace UnityEngine
 	public class YieldInstruction { }
 	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
 	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
-	public class WaitForEndOfFrame : YieldInstruction { }
-	public class WaitForFixedUpdate : YieldInstruction { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.Find(GetType(), method).Invoke(this, null));
-		public void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		public void StopCoroutine(IEnumerator e) { foreach (var c in Engine.coroutines) if (c.owner == this && c.stack.Contains(e)) c.done = true; }
-		public void StopCoroutine(string method) { foreach (var c in Engine.coroutines) if (c.owner == this && c.stack.Last().GetType().Name.Contains("<" + method + ">")) c.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true; }
-		public void Invoke(string method, float time) => Engine.StartCoroutine(this, Engine.Delayed(this, method, time));
-		public void CancelInvoke() => StopAllCoroutines();
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public enum Space { World, Self }
@@ -233,14 +222,11 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public int GetSiblingIndex() => parentT ? parentT.children.IndexOf(this) : 0;
-		public void DetachChildren() { foreach (var c in children.ToList()) c.parent = null; }
 		public bool IsChildOf(Transform p) => this == p || (parentT && parentT.IsChildOf(p));
 
 		public Vector3 localPosition { get => localPos; set => localPos = value; }
 		public Quaternion localRotation { get => localRot; set => localRot = value; }
 		public Vector3 localScale { get => localScl; set => localScl = value; }
-		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
 		public Vector3 position
 		{
 			get => parentT ? parentT.TransformPoint(localPos) : localPos;
@@ -270,7 +256,6 @@ namespace UnityEngine
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void Translate(Vector3 v) => Translate(v, Space.Self);
 		public void Translate(Vector3 v, Space s) { position += s == Space.Self ? TransformDirection(v) : v; }
@@ -289,12 +274,6 @@ namespace UnityEngine
 		{
 			if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
 		}
 		public void LookAt(Transform t) { if (t) LookAt(t.position); }
 		public void LookAt(Vector3 p) => rotation = Quaternion.LookRotation(p - position);

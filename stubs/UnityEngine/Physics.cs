@@ -64,14 +64,6 @@ namespace UnityEngine
 	}
 
 	public class BoxCollider : Collider { }
-	public class SphereCollider : Collider { public float radius { get => size.x / 2; set => size = Vector3.one * value * 2; } }
-	public class MeshCollider : Collider { }
-	public class Rigidbody : Component
-	{
-		public bool isKinematic { get; set; }
-		public bool useGravity { get; set; }
-		public Vector3 velocity { get; set; }
-	}
 
 	public static class Physics
 	{
@@ -128,11 +120,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float fieldOfView { get; set; } = 60;
-		public float orthographicSize { get; set; } = 5;
-		public bool orthographic { get; set; }
 		public float depth { get; set; }
 		public float aspect => (float)Screen.width / Screen.height;
-		public int cullingMask { get; set; } = -1;
 		public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c && c.enabled);
 
 		/// <summary>Screen picking is the renderer's part: the ray carries the object under the finger at that point.</summary>

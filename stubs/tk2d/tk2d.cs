@@ -48,7 +48,5 @@ public class tk2dTextMesh : MonoBehaviour
 public class tk2dSpriteAnimator : MonoBehaviour
 {
 	public string playing;
-	public bool IsPlaying(string clip) => playing == clip;
 	public void Play(string clip) => playing = clip;
-	public void Stop() => playing = null;
 }
