@@ -57,18 +57,19 @@ namespace UnityEngine
 		}
 		internal static void RequestLoad(int index) { if (!scenes.ContainsKey(index)) throw new ArgumentException($"Scene {index} couldn't be loaded"); pendingScene = index; }
 
-		/// <summary>One frame of 1/60 s: Start, Update, coroutines, animations, triggers, destroys, scene load.</summary>
+		/// <summary>One frame of 1/60 s: Start, triggers, Update, coroutines, animations, LateUpdate, destroys, scene load.</summary>
 		public static void Frame()
 		{
 			Time.BeginFrame();
 			Input.BeginFrame();
 			foreach (var b in Behaviours()) if (!b.started && b.awoken) { b.started = true; Call(b, "Start", null); }
+			// As in Unity's loop: physics (triggers), input events, Update, coroutines, animation, LateUpdate.
+			Physics.Triggers();
 			Input.MouseMessages();
 			foreach (var b in Behaviours()) if (b.started) Call(b, "Update", null);
 			RunCoroutines();
-			foreach (var b in Behaviours()) if (b.started) Call(b, "LateUpdate", null);
 			foreach (var a in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Animator>().ToList()) a.Advance();
-			Physics.Triggers();
+			foreach (var b in Behaviours()) if (b.started) Call(b, "LateUpdate", null);
 			float now = Time.time;
 			foreach (var d in doomed.Where(d => d.at <= now).ToList()) { doomed.Remove(d); DestroyNow(d.obj); }
 			Time.EndFrame();
