@@ -102,7 +102,7 @@ namespace Games.Tests
 			Assert.True(g.Printed("pref fromMenu = true"), g.Output);	// the javelin takes it when it starts
 
 			g = new Game(2, "tap GameEvents110mHurdles\nwait 0.3\ntap GameEvents100mDash\nwait 1.2\n");
-			Assert.True(g.Printed("HURDLE IS LOCKED!\n\nYou need 3 more medal(s)"), g.Output);
+			Assert.True(g.Printed("HURDLE IS LOCKED!\\n\\nYou need 3 more medal(s)"), g.Output);
 			Assert.True(g.Printed("scene 3 3_Dash100m loaded"), g.Output);
 			Assert.Equal("dash", g.Pref("gameMode"));
 		}

@@ -37,7 +37,7 @@ public class tk2dTextMesh : MonoBehaviour
 	public Vector3 scale { get; set; } = Vector3.one;
 	public void Commit()
 	{
-		if (shown != pending) Engine.Print($"{name}: \"{pending}\"");
+		if (shown != pending) Engine.Print($"{name}: \"{pending.Replace("\n", "\\n")}\"");
 		shown = pending;
 	}
 
