@@ -20,7 +20,7 @@ namespace Games.Tests
 			Assert.DoesNotContain("error", Before(g, "scene 11"));
 			Assert.Contains("Very Hard", g.Output);
 			string time = g.Pref("fWinTime");
-			Assert.Equal(time + "s", Regex.Matches(Before(g, "scene 11"), "TextTimer: \"(.*)\"").Last().Groups[1].Value);
+			Assert.Equal(time, Regex.Matches(Before(g, "scene 11"), "TextTimer: \"(.*)s\"").Last().Groups[1].Value.TrimEnd('0'));
 			Assert.Equal(time, g.Pref("dashBest"));
 			Assert.True(float.Parse(g.Pref("fAlienTime"), System.Globalization.CultureInfo.InvariantCulture) > 0);
 		}

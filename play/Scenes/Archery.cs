@@ -14,9 +14,9 @@ namespace Play
 	{
 		public static void Build()
 		{
-			GameObject manager = Obj("GameManager", null, "GameManager");
 			GameObject player = Obj("Player", null, null, new Vector3(-0.7f, -5.3f, -22.99f));
-			EventCommon.Parts common = EventCommon.Build(manager, player.transform, music: false);
+			EventCommon.Parts common = EventCommon.Build("GameManager", player.transform, music: false);
+			GameObject manager = common.gameManager;
 			// The draw looks up the GUI camera by the tag CameraGui.
 			common.guiCamera.gameObject.tag = "CameraGui";
 			Camera gui = common.guiCamera;
@@ -135,7 +135,7 @@ namespace Play
 			Add<Control_StartTime>(manager, t =>
 			{
 				t.sControlStartGame = startGame; t.goReady = new[] { ready.transform }; t.cGuiCam = gui;
-				t.medalHolder = GameObject.Find("MedalBar").transform; t.medalHolderEndPos = medalEnd.transform;
+				t.medalHolder = common.medalBar.transform; t.medalHolderEndPos = medalEnd.transform;
 				t.goBGPlayerScoreEndPos = smallEnd.transform;
 			});
 			Add<Control_Scoreboard>(manager, s =>

@@ -16,11 +16,11 @@ namespace Play
 
 		static void Race(bool hurdle, float length)
 		{
-			GameObject manager = Obj("GameManager", null, "GameManager");
 			GameObject character = Obj("Character", null, "Character");
 			character.layer = 10;
 			Add<BoxCollider>(character);
-			var common = EventCommon.Build(manager, character.transform);
+			var common = EventCommon.Build("GameManager", character.transform);
+			GameObject manager = common.gameManager;
 			Add<CharacterPlacementScriptDash>(Obj("CharacterPlacement"));
 			Add<Control_Camera>(common.mainCamera.gameObject);
 			Obj("CameraDistance", null, "CameraDistance", new Vector3(20, 0, 0));
@@ -104,7 +104,7 @@ namespace Play
 				t.pauseButtonCollider = common.pause.pauseButton.GetComponent<Collider>();
 				t.iRayLine = 1;
 				t.aOnMark = Clip("onYourMark"); t.aGetSet = Clip("getSet"); t.aGo = Clip("go"); t.aFalse = Clip("falseStart");
-				t.medalHolder = GameObject.Find("MedalBar").transform;
+				t.medalHolder = common.medalBar.transform;
 				t.medalHolderEndPos = Obj("MedalBarEndPos", null, null, new Vector3(0, -5, 0)).transform;
 			});
 			Add<Control_Run>(manager, r =>

@@ -8,6 +8,10 @@ namespace Play
 	{
 		public class Parts
 		{
+			/// <summary>The object tagged GameManager: made after the common parts, so that its scripts wake
+			/// after MedalScript and the others whose instance they use in Awake.</summary>
+			public GameObject gameManager;
+			public GameObject medalBar;
 			public Camera mainCamera, guiCamera;
 			public SoundManager sound;
 			public MusicScript music;
@@ -29,7 +33,7 @@ namespace Play
 		/// ChooseAnimationController), its hat parent (tag DaHatParent…, 22 hats laid out as
 		/// ChooseHatScript reads them), its face (tag daFace…), api_flame (DA), tanah_pokok (DO),
 		/// and charInitPos (tag charInitPos) at the character; ChooseHatScript; SoundManager;
-		/// MusicScript on `gameManager`; MedalScript with medalEasy/medalMedium/medalHard/trophy,
+		/// then the GameManager (tag GameManager, named `gameManagerName`) with MusicScript; MedalScript with medalEasy/medalMedium/medalHard/trophy,
 		/// gameModeText and medalBadge; "PauseMenuManager" with its window, buttons (PauseButton,
 		/// CloseButton, SoundButton, RetryButton, MenuButton, TutorialButton, CloseTutorialButton),
 		/// TutorialWindow, PauseButtonScenePos/PauseButtonOutPos; AndroidBackButton.
@@ -37,7 +41,7 @@ namespace Play
 		/// Call it before the event's own objects whose Awake needs SoundManager.instance.
 		/// `music: false` leaves MusicScript out (archery plays its jingles by Control_Sound).
 		/// </summary>
-		public static Parts Build(GameObject gameManager, Transform character, bool music = true)
+		public static Parts Build(string gameManagerName, Transform character, bool music = true)
 		{
 			var p = new Parts();
 			p.mainCamera = Camera("Main Camera", "MainCamera", new Vector3(0, 5, -20));
@@ -46,8 +50,7 @@ namespace Play
 
 			p.animator = Characters(character);
 			p.charInitPos = Obj("charInitPos", character, "charInitPos");
-			if (music) p.music = Add<MusicScript>(gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
-			Medals();
+			p.medalBar = Medals().gameObject;
 
 			GameObject pauseMenu = Obj("PauseMenuManager");
 			GameObject outPos = Obj("PauseButtonOutPos", pauseMenu.transform, null, new Vector3(20, 8, 0));
@@ -72,6 +75,8 @@ namespace Play
 			window.SetActive(false);
 			tutorial.SetActive(false);
 			Add<AndroidBackButton>(Obj("AndroidBackButton"));
+			p.gameManager = Obj(gameManagerName, null, "GameManager");
+			if (music) p.music = Add<MusicScript>(p.gameManager, m => { m.aGameMusic = Clip("gameMusic"); m.aWinMusic = Clip("winMusic"); });
 			return p;
 		}
 

@@ -11,9 +11,9 @@ namespace Play
 	{
 		public static void Build()
 		{
-			GameObject gm = Obj("Game Manager", null, "GameManager");
 			GameObject character = Box("Character", null, "Character");
-			EventCommon.Parts parts = EventCommon.Build(gm, character.transform);
+			EventCommon.Parts parts = EventCommon.Build("Game Manager", character.transform);
+			GameObject gm = parts.gameManager;
 			Add<HammerThrow_Triggers>(character);
 
 			// The hand-held hammer, the flying Hammer (with the turning dummyHammer) and the rig's clips.

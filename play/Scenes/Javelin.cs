@@ -14,14 +14,12 @@ namespace Play
 
 		public static void Build()
 		{
-			GameObject gameManager = Obj("GameManager", null, "GameManager");
 			// Layer 10 is the one the forward ray ignores: the runner's own box.
 			GameObject player = Box("Player", null, "Character", new Vector3(-300, 0, 0), new Vector3(2, 4, 2));
 			player.layer = 10;
 			Add<triggerColliderScript>(player);
-			var common = EventCommon.Build(gameManager, player.transform);
-			// JavelinRounds reads MedalScript.instance in Awake: the manager wakes under a holder made after it.
-			gameManager.transform.SetParent(Obj("Managers").transform);
+			var common = EventCommon.Build("GameManager", player.transform);
+			GameObject gameManager = common.gameManager;
 
 			// The throw clip calls swapJavelinNow(1); a dummy javelin in each model's hand.
 			common.animator.GetComponent<Animator>().Clip("AnimJavelinThrow", 1f, (0.4f, "swapJavelinNow", 1));

@@ -11,11 +11,9 @@ namespace Play
 	{
 		public static void Build()
 		{
-			GameObject manager = Obj("GameManager", null, "GameManager");
 			GameObject player = Obj("Player", null, "Character", new Vector3(-500, 0, 0));
-			var common = EventCommon.Build(manager, player.transform);
-			// The rounds read MedalScript.instance in Awake: the manager wakes under a holder made after it.
-			manager.transform.SetParent(Obj("Managers").transform);
+			var common = EventCommon.Build("GameManager", player.transform);
+			GameObject manager = common.gameManager;
 			common.mainCamera.transform.position = new Vector3(-500, 5, -20);
 			Obj("goBlobShadow", player.transform);
 			Obj("CameraDistance", null, "CameraDistance");

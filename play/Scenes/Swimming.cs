@@ -10,11 +10,11 @@ namespace Play
 	{
 		public static void Build()
 		{
-			GameObject gameManager = Obj("GameManager", null, "GameManager");
 			// On layer 10, which the start-line and end-line rays leave out.
 			GameObject character = Box("Character", null, "Character", new Vector3(0, 3, 0), new Vector3(2, 2, 2));
 			character.layer = 10;
-			EventCommon.Parts p = EventCommon.Build(gameManager, character.transform);
+			EventCommon.Parts p = EventCommon.Build("GameManager", character.transform);
+			GameObject gameManager = p.gameManager;
 			Add<CharacterPlacementScriptDash>(Obj("CharacterPlacement"));
 			Add<Control_Camera>(p.mainCamera.gameObject, c => c.isSwim = true);
 			Obj("CameraDistance", null, "CameraDistance");
@@ -83,7 +83,7 @@ namespace Play
 				t.goReady = ready;
 				t.pauseButtonCollider = p.pause.pauseButton.GetComponent<Collider>();
 				t.iRayLine = 5;
-				t.medalHolder = Engine.FindAny("MedalBar").transform; t.medalHolderEndPos = medalHolderEnd.transform;
+				t.medalHolder = p.medalBar.transform; t.medalHolderEndPos = medalHolderEnd.transform;
 				t.aOnMark = Clip("onYourMark"); t.aGetSet = Clip("getSet"); t.aGo = Clip("go"); t.aFalse = Clip("falseStart");
 			});
 			Add<Control_Swim>(gameManager, s =>

@@ -11,9 +11,9 @@ namespace Play
 	{
 		public static void Build()
 		{
-			GameObject manager = Obj("GameManager", null, "GameManager");
 			GameObject lifter = Obj("Weightlifter", null, "characterAnimation");
-			EventCommon.Parts common = EventCommon.Build(manager, lifter.transform);
+			EventCommon.Parts common = EventCommon.Build("GameManager", lifter.transform);
+			GameObject manager = common.gameManager;
 			Add<CharacterAnimationManager>(lifter, c => c.PlayerCharacter = common.animator);
 			// The camera starts on the weight board and zooms out to the game view once a weight is chosen.
 			Camera("DefaultMask Cam", null, common.mainCamera.transform.position);
@@ -55,7 +55,7 @@ namespace Play
 			Obj("TimerBarPosition", null, null, new Vector3(0, 4, 0));
 			Obj("TimerBarOutPosition", null, null, new Vector3(0, 8, 0));
 
-			GameObject.Find("MedalBar").transform.SetParent(Obj("HOLDER_MEDALCOUNT", null, null, new Vector3(-6, 8, 0)).transform, false);
+			common.medalBar.transform.SetParent(Obj("HOLDER_MEDALCOUNT", null, null, new Vector3(-6, 8, 0)).transform, false);
 			Obj("MedalCountPosition", null, null, new Vector3(-6, 4, 0));
 			Obj("MedalCountOutPos", null, null, new Vector3(-6, 8, 0));
 
