@@ -26,6 +26,7 @@ namespace Play
 			string line;
 			while (!Engine.quit && (line = Console.ReadLine()) != null)
 				player.Run(line);
+			PlayerPrefs.Save();
 			return 0;
 		}
 	}

@@ -22,7 +22,7 @@ namespace UnityEngine
 		class Finger { public int id; public Vector2 pos, delta; public TouchPhase phase; public GameObject over; public bool lifted, began, slid; }
 		static readonly List<Finger> fingers = new List<Finger>();
 		static readonly Dictionary<GameObject, Vector2> spots = new Dictionary<GameObject, Vector2>();
-		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>(), keysPressed = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysPressed = new HashSet<KeyCode>();
 		static Vector3 mouse;
 		static GameObject mouseOver, mousePressedOn;
 		static bool mouseDown, mouseUp, mouseHeld;
@@ -50,7 +50,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			fingers.Clear(); spots.Clear(); keysDown.Clear(); keysPressed.Clear(); keysHeld.Clear(); moves.Clear();
+			fingers.Clear(); spots.Clear(); keysDown.Clear(); keysPressed.Clear(); moves.Clear();
 			mouse = Vector3.zero; mouseOver = mousePressedOn = null; mouseDown = mouseUp = mouseHeld = false; acceleration = Vector3.zero;
 		}
 		static Vector2 SpotOf(GameObject g)
@@ -86,7 +86,6 @@ namespace UnityEngine
 		}
 		/// <summary>A key goes down for the next frame.</summary>
 		public static void Key(KeyCode k) => keysPressed.Add(k);
-		public static bool Held => fingers.Any(f => !f.lifted);
 
 		internal static void BeginFrame()
 		{
@@ -152,7 +151,8 @@ namespace UnityEngine
 	}
 
 
-	/// <summary>A real key/value store, kept in a file (Path) so that progress lasts between runs.</summary>
+	/// <summary>A real key/value store, kept in a file (Path) so that progress lasts between runs: the host
+	/// saves it when the run ends, as Unity does on quitting.</summary>
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> data;
@@ -187,7 +187,7 @@ namespace UnityEngine
 				(kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) :
 				kv.Value.ToString().Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\t", "\\t"))));
 		}
-		static void Set(string key, object v) { Data[key] = v; Save(); }
+		static void Set(string key, object v) => Data[key] = v;
 		public static void SetInt(string key, int v) => Set(key, v);
 		public static void SetFloat(string key, float v) => Set(key, v);
 		public static void SetString(string key, string v) => Set(key, v);
@@ -195,8 +195,8 @@ namespace UnityEngine
 		public static float GetFloat(string key, float d = 0) => Data.TryGetValue(key, out var v) && v is float f ? f : d;
 		public static string GetString(string key, string d = "") => Data.TryGetValue(key, out var v) && v is string s ? s : d;
 		public static bool HasKey(string key) => Data.ContainsKey(key);
-		public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-		public static void DeleteAll() { Data.Clear(); Save(); }
+		public static void DeleteKey(string key) => Data.Remove(key);
+		public static void DeleteAll() => Data.Clear();
 		/// <summary>Host side: every key and value, for play's `prefs`.</summary>
 		public static IEnumerable<KeyValuePair<string, object>> All => Data.OrderBy(kv => kv.Key);
 	}
