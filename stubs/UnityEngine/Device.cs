@@ -6,8 +6,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public enum KeyCode { None, Escape, Space, Return, Backspace, LeftArrow, RightArrow, UpArrow, DownArrow, Mouse0 }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
+	public enum KeyCode { Escape, Space }
 
 	public struct Touch
 	{
@@ -35,7 +35,6 @@ namespace UnityEngine
 			Finger f = fingers[i];
 			return new Touch { fingerId = f.id, position = f.pos, deltaPosition = f.delta, phase = f.phase };
 		}
-		public static Touch[] touches => Enumerable.Range(0, fingers.Count).Select(GetTouch).ToArray();
 		public static Vector3 mousePosition => mouse;
 		public static bool GetMouseButtonDown(int b) => b == 0 && mouseDown;
 		public static bool GetMouseButtonUp(int b) => b == 0 && mouseUp;
@@ -146,8 +145,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width => 1280;
+		public static int height => 720;
 	}
 
 

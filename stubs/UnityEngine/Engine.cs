@@ -195,7 +195,7 @@ namespace UnityEngine
 
 		/// <summary>Instantiate: copies the object's hierarchy with its components, and points the copies'
 		/// references inside the hierarchy at the copies, as Unity does.</summary>
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
@@ -220,7 +220,6 @@ namespace UnityEngine
 			}
 			GameObject root = Copy(src, null);
 			root.name = src.name + "(Clone)";
-			if (parent) root.transform.SetParent(parent, false);
 			foreach (var c in map.Values.OfType<Component>().Where(c => !(c is Transform)))
 				Remap(c, map);
 			if (!building && root.activeInHierarchy) Awaken(root);
@@ -250,10 +249,10 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float timeSinceLevelLoad { get; internal set; }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime => 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
-		internal static void Reset() { deltaTime = 0; time = 0; unscaledTime = 0; timeSinceLevelLoad = 0; fixedDeltaTime = 0.02f; timeScale = 1; frameCount = 0; }
+		internal static void Reset() { deltaTime = 0; time = 0; unscaledTime = 0; timeSinceLevelLoad = 0; timeScale = 1; frameCount = 0; }
 		internal static void BeginFrame() { deltaTime = timeScale / 60f; frameCount++; }
 		internal static void EndFrame() { time += deltaTime; unscaledTime += 1f / 60f; timeSinceLevelLoad += deltaTime; }
 	}
@@ -261,17 +260,10 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) => Engine.Print(message?.ToString() ?? "Null");
-		public static void Log(object message, Object context) => Log(message);
-		public static void LogError(object message) => Engine.Print("error: " + message);
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 a, Vector3 b) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color color) { }
-		public static void DrawLine(Vector3 a, Vector3 b, Color color, float duration) { }
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
+	public enum RuntimePlatform { IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -291,7 +283,6 @@ namespace UnityEngine
 		}
 		public static Object Load(string path) => assets.TryGetValue(path, out var a) ? a : null;
 		public static Object Load(string path, System.Type type) => Load(path) is Object o && type.IsInstanceOfType(o) ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
 		public static void UnloadUnusedAssets() { }
 	}
 }
@@ -301,11 +292,10 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		public int buildIndex { get; internal set; }
-		public string name { get; internal set; }
 	}
 	public static class SceneManager
 	{
-		public static Scene GetActiveScene() => new Scene { buildIndex = Engine.sceneIndex, name = Engine.sceneName };
+		public static Scene GetActiveScene() => new Scene { buildIndex = Engine.sceneIndex };
 		public static void LoadScene(int index) => Engine.RequestLoad(index);
 		public static void LoadScene(string name) => Engine.RequestLoad(Engine.SceneIndexOf(name));
 	}

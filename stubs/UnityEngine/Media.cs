@@ -10,7 +10,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public float length { get; internal set; }
-		public float speed => 1;
 	}
 
 	public class Animator : Behaviour
@@ -63,14 +62,14 @@ namespace UnityEngine
 			string playing = state;
 			foreach (var e in c.events)
 				if (e.at > from && e.at <= to && state == playing && gameObject.activeInHierarchy)
-					gameObject.SendMessage(e.method, e.arg, SendMessageOptions.DontRequireReceiver);
+					gameObject.SendMessage(e.method, e.arg);
 		}
 	}
 
 	public class AudioClip : Object
 	{
 		/// <summary>A placeholder length: the art and sound are not part of the project.</summary>
-		public float length { get; set; } = 1f;
+		public float length => 1f;
 	}
 
 	public class AudioSource : Behaviour
@@ -89,9 +88,8 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Color color { get; set; } = Color.white;
-		public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
+		public Vector2 mainTextureOffset { get => offsets.TryGetValue("_MainTex", out var v) ? v : Vector2.zero; set => SetTextureOffset("_MainTex", value); }
 		public void SetTextureOffset(string n, Vector2 v) => offsets[n] = v;
-		public Vector2 GetTextureOffset(string n) => offsets.TryGetValue(n, out var v) ? v : Vector2.zero;
 	}
 
 	public class Renderer : Component
@@ -99,7 +97,7 @@ namespace UnityEngine
 		bool on = true;
 		Material mat;
 		public bool enabled { get => on; set => on = value; }
-		public Material material { get => mat ??= new Material(); set => mat = value; }
+		public Material material => mat ??= new Material();
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }

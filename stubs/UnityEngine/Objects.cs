@@ -18,24 +18,11 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) => !Dead(o);
 		public override bool Equals(object o) => o is Object x ? this == x : o is null && isDestroyed;
 		public override int GetHashCode() => base.GetHashCode();
-		public override string ToString() => name;
 		internal object Copy() => MemberwiseClone();
 
 		public static void Destroy(Object o) => Engine.Destroy(o, 0);
-		public static void Destroy(Object o, float t) => Engine.Destroy(o, t);
 
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, parent);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			T o = (T)Engine.Clone(original, null);
-			Transform t = o as Transform ?? (o as GameObject)?.transform ?? (o as Component)?.transform;
-			t.position = position; t.rotation = rotation;
-			return o;
-		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Instantiate<Object>(original, position, rotation);
-		public static T FindObjectOfType<T>() where T : Object =>
-			Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
 	}
 
 	public sealed class GameObject : Object
@@ -47,7 +34,6 @@ namespace UnityEngine
 		public Transform transform { get; }
 		public GameObject gameObject => this;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -55,7 +41,6 @@ namespace UnityEngine
 			Attach(transform);
 			Engine.objects.Add(this);
 		}
-		public GameObject(string name, params Type[] types) : this(name) { foreach (var t in types) AddComponent(t); }
 
 		internal void Attach(Component c) { c.go = this; components.Add(c); }
 
@@ -69,51 +54,32 @@ namespace UnityEngine
 			if (!was && activeInHierarchy) Engine.Awaken(this);
 			if (was && !activeInHierarchy) Engine.StopCoroutinesUnder(this);
 		}
-		public bool CompareTag(string t) => tag == t;
 
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type t) => components.FirstOrDefault(t.IsInstanceOfType);
-		public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 		public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T GetComponentInChildren<T>()
 		{
-			if (!includeInactive && !activeInHierarchy) return default;
+			if (!activeInHierarchy) return default;
 			T c = GetComponent<T>();
 			if (c != null) return c;
 			foreach (Transform ch in transform.children)
 			{
-				c = ch.gameObject.GetComponentInChildren<T>(includeInactive);
+				c = ch.gameObject.GetComponentInChildren<T>();
 				if (c != null) return c;
 			}
 			return default;
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		public T AddComponent<T>() where T : Component
 		{
-			var list = new List<T>();
-			void Walk(GameObject g) { if (!includeInactive && !g.activeInHierarchy) return; list.AddRange(g.components.OfType<T>()); foreach (Transform ch in g.transform.children) Walk(ch.gameObject); }
-			Walk(this);
-			return list.ToArray();
-		}
-		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-		public Component AddComponent(Type t)
-		{
-			var c = (Component)Activator.CreateInstance(t);
+			var c = Activator.CreateInstance<T>();
 			Attach(c);
 			if (!Engine.building && activeInHierarchy) Engine.Awake(c);
 			return c;
 		}
-
-		public void SendMessage(string method) => SendMessage(method, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, object value) => SendMessage(method, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string method, SendMessageOptions options) => SendMessage(method, null, options);
-		public void SendMessage(string method, object value, SendMessageOptions options)
+		/// <summary>A message sent by name to every script on the object (an animation event).</summary>
+		internal void SendMessage(string method, object value)
 		{
-			bool any = false;
-			foreach (var c in components.OfType<MonoBehaviour>().ToList())
-				any |= Engine.Call(c, method, value);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError($"SendMessage {method} has no receiver!");
+			foreach (var c in components.OfType<MonoBehaviour>().ToList()) Engine.Call(c, method, value);
 		}
 
 		public static GameObject Find(string name)
@@ -135,25 +101,14 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.objects.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Component : Object
 	{
 		internal GameObject go;
 		public GameObject gameObject => go;
 		public Transform transform => go?.transform;
 		public override string name { get => go?.name; set { if (go != null) go.name = value; } }
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
+		public string tag => go.tag;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
-		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => go.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public void SendMessage(string method) => go.SendMessage(method);
-		public void SendMessage(string method, object value) => go.SendMessage(method, value);
-		public void SendMessage(string method, object value, SendMessageOptions o) => go.SendMessage(method, value, o);
 	}
 
 	public class Behaviour : Component
@@ -172,21 +127,19 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class YieldInstruction { }
-	public class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
-	public class WaitForSecondsRealtime : YieldInstruction { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
+	public class WaitForSeconds { internal float seconds; public WaitForSeconds(float s) { seconds = s; } }
+	public class WaitForSecondsRealtime { internal float seconds; public WaitForSecondsRealtime(float s) { seconds = s; } }
 
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public Coroutine StartCoroutine(string method) => StartCoroutine((IEnumerator)Engine.Find(GetType(), method).Invoke(this, null));
 		public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true; }
 	}
 
 	public enum Space { World, Self }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 localPos, localScl = Vector3.one;
 		Quaternion localRot = Quaternion.identity;
@@ -194,7 +147,6 @@ namespace UnityEngine
 		internal readonly List<Transform> children = new List<Transform>();
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			Vector3 wp = position; Quaternion wr = rotation; Vector3 ws = lossyScale;
@@ -208,10 +160,8 @@ namespace UnityEngine
 				localScl = new Vector3(ps.x != 0 ? ws.x / ps.x : 0, ps.y != 0 ? ws.y / ps.y : 0, ps.z != 0 ? ws.z / ps.z : 0);
 			}
 		}
-		public Transform root => parentT ? parentT.root : this;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
-		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -239,9 +189,7 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => parentT ? Vector3.Scale(parentT.lossyScale, localScl) : localScl;
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
+		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -255,21 +203,12 @@ namespace UnityEngine
 			return new Vector3(localScl.x != 0 ? l.x / localScl.x : 0, localScl.y != 0 ? l.y / localScl.y : 0, localScl.z != 0 ? l.z / localScl.z : 0);
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 TransformDirection(float x, float y, float z) => rotation * new Vector3(x, y, z);
 
-		public void Translate(Vector3 v) => Translate(v, Space.Self);
-		public void Translate(Vector3 v, Space s) { position += s == Space.Self ? TransformDirection(v) : v; }
+		// Moves and turns in the object's own space.
+		public void Translate(Vector3 v) { position += TransformDirection(v); }
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Translate(float x, float y, float z, Space s) => Translate(new Vector3(x, y, z), s);
-		public void Rotate(Vector3 e) => Rotate(e, Space.Self);
-		public void Rotate(Vector3 e, Space s)
-		{
-			if (s == Space.Self) localRotation = localRotation * Quaternion.Euler(e);
-			else rotation = Quaternion.Euler(e) * rotation;
-		}
+		public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
 		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void Rotate(float x, float y, float z, Space s) => Rotate(new Vector3(x, y, z), s);
-		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
 		public void Rotate(Vector3 axis, float angle, Space s)
 		{
 			if (s == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
@@ -277,14 +216,10 @@ namespace UnityEngine
 		}
 		public void LookAt(Transform t) { if (t) LookAt(t.position); }
 		public void LookAt(Vector3 p) => rotation = Quaternion.LookRotation(p - position);
-		public void LookAt(Vector3 p, Vector3 up) => rotation = Quaternion.LookRotation(p - position, up);
 	}
 
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class SpaceAttribute : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		bool on = true;
 		public bool enabled { get => on; set => on = value; }
 		public bool isTrigger { get; set; }
-		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal bool Live => on && !isDestroyed && gameObject.activeInHierarchy;
 
@@ -22,7 +21,7 @@ namespace UnityEngine
 				Vector3 min = Vector3.one * float.MaxValue, max = -min;
 				for (int i = 0; i < 8; i++)
 				{
-					Vector3 c = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
+					Vector3 c = Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
 					Vector3 w = transform.TransformPoint(c);
 					min = new Vector3(Mathf.Min(min.x, w.x), Mathf.Min(min.y, w.y), Mathf.Min(min.z, w.z));
 					max = new Vector3(Mathf.Max(max.x, w.x), Mathf.Max(max.y, w.y), Mathf.Max(max.z, w.z));
@@ -38,12 +37,12 @@ namespace UnityEngine
 			if (ray.fromScreen)
 			{
 				if (ray.picked != gameObject) return false;
-				hit = new RaycastHit { collider = this, point = transform.position, distance = Vector3.Distance(ray.origin, transform.position) };
+				hit = new RaycastHit { collider = this, distance = Vector3.Distance(ray.origin, transform.position) };
 				return true;
 			}
 			// The box in the collider's own space, where it is axis-aligned (slab test).
-			Vector3 o = transform.InverseTransformPoint(ray.origin) - center;
-			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - center - o;
+			Vector3 o = transform.InverseTransformPoint(ray.origin);
+			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
 			Vector3 e = size * 0.5f;
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			for (int i = 0; i < 3; i++)
@@ -58,7 +57,7 @@ namespace UnityEngine
 			Vector3 p = ray.origin + ray.direction * t;
 			float dist = Vector3.Distance(ray.origin, p);
 			if (dist > maxDistance) return false;
-			hit = new RaycastHit { collider = this, point = p, distance = dist };
+			hit = new RaycastHit { collider = this, distance = dist };
 			return true;
 		}
 	}
@@ -67,8 +66,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4;
-		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
+		const int DefaultRaycastLayers = ~4;
 		static IEnumerable<Collider> Colliders => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().Where(c => c.Live).ToList();
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, Mathf.Infinity, DefaultRaycastLayers);
@@ -88,8 +86,6 @@ namespace UnityEngine
 			Raycast(new Ray(origin, direction), out hit, maxDistance, DefaultRaycastLayers);
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) =>
 			Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) => Raycast(origin, direction, out _, maxDistance);
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => Raycast(origin, direction, out _, maxDistance, layerMask);
 
 		static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		/// <summary>Overlapping colliders where one is a trigger call OnTriggerEnter once on both sides.</summary>

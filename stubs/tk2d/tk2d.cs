@@ -34,7 +34,6 @@ public class tk2dTextMesh : MonoBehaviour
 	public string shown = "";
 	public string text { get => pending; set => pending = value ?? ""; }
 	public Color color { get; set; } = Color.white;
-	public Vector3 scale { get; set; } = Vector3.one;
 	public void Commit()
 	{
 		if (shown != pending) Engine.Print($"{name}: \"{pending.Replace("\n", "\\n")}\"");
