@@ -96,7 +96,7 @@ namespace Play
 			if (sources.Length > 0)
 				what += " audio " + string.Join(", ", sources.Select(x => (x.clip ? x.clip.name : "-") + (x.isPlaying ? " playing" : "") + (x.mute ? " muted" : "")));
 			if (g.transform.localScale != Vector3.one) what += $" scale {g.transform.localScale}";
-			if (g.GetComponent<Animator>() is Animator a && a.triggers.Count > 0) what += $" triggers {string.Join(",", a.triggers.Distinct())}";
+			if (g.GetComponent<Animator>() is Animator a && a.triggers.Count > 0) what += $" triggers {string.Join(",", a.triggers.GroupBy(x => x).Select(x => x.Count() > 1 ? $"{x.Key} x{x.Count()}" : x.Key))}";
 			Engine.Print($"show {name}: {(g.activeInHierarchy ? "active" : "inactive")} at {g.transform.position}{what}");
 		}
 	}

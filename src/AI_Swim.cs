@@ -120,8 +120,7 @@ public class AI_Swim : MonoBehaviour {
 				}
 		}
 		if(iLevel >= 3){
-				// This tier makes no fresh roll first, so the test reads percentage at its default
-				// of 0 and always picks 38 here.
+			percentage = Random.value;
 				if (percentage <= 0.1f){
 					Debug.Log("Very Hard UNEXPECTED - Slowest for Very Hard.");
 					fMoveSpeed = 38;

@@ -214,11 +214,10 @@ public class Control_JavelinTimerScript : MonoBehaviour
                 // AudioManager only plays the buzzer at exactly 1, so it sounds once.
                 playFalse++;
                 StartCoroutine(FalseStart(0));
-                // faultOnce is never incremented here, so this flag is set again on every frame
-                // the fault line is detected.
                 if (faultOnce < 1)
                 {
                     animationManager.fault = true;
+                    faultOnce++;
                 }
                 isButtonReady = false;
                 GetComponent<Javelin_Input>().fault = true;

@@ -58,11 +58,11 @@ public class CurrencyManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reloads from PlayerPrefs. This label has no " G" suffix, unlike the one set in Awake.
+    /// Reloads from PlayerPrefs.
     /// </summary>
     public void updateMoney() {
         currentAmount = PlayerPrefs.GetInt("currentMoney");
-        goldText.text = currentAmount.ToString();
+        goldText.text = currentAmount.ToString() + " G";
         goldText.Commit();
     }
 }

@@ -137,9 +137,7 @@ public class HammerThrow_Scoreboard : MonoBehaviour {
         }
 
         else {
-            // The one fault flag is applied to every stored round, so a foul in the current round
-            // marks all thrown rounds with X.
-            if (GetComponent<HammerThrow_Input>().fault) {
+            if (PlayerPrefs.GetFloat("ht_round1Score") <= 0.0f) {
                 // "X" is a string, so the numeric format has no effect and the cell shows just X.
                 playerScores[0].text = string.Format("{0:0.00}", "X");
             }
@@ -158,7 +156,7 @@ public class HammerThrow_Scoreboard : MonoBehaviour {
         }
 
         else {
-            if (GetComponent<HammerThrow_Input>().fault) {
+            if (PlayerPrefs.GetFloat("ht_round2Score") <= 0.0f) {
                 playerScores[1].text = string.Format("{0:0.00}", "X");
             }
 
@@ -174,7 +172,7 @@ public class HammerThrow_Scoreboard : MonoBehaviour {
         }
 
         else {
-            if (GetComponent<HammerThrow_Input>().fault) {
+            if (PlayerPrefs.GetFloat("ht_round3Score") <= 0.0f) {
                 playerScores[2].text = string.Format("{0:0.00}", "X");
             }
 

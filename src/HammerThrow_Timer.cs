@@ -157,6 +157,7 @@ public class HammerThrow_Timer : MonoBehaviour {
             StartCoroutine(FalseStart(0));
             if (faultOnce < 1) {
                 animationManager.ht_fault = true;
+                faultOnce++;
             }
             isButtonReady = false;
             GetComponent<HammerThrow_Input>().fault = true;

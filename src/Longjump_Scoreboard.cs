@@ -111,7 +111,7 @@ public class Longjump_Scoreboard : MonoBehaviour {
 		// A round with no saved key shows "-"; one that is saved shows either X or the distance.
 		if (!PlayerPrefs.HasKey ("lj_round1Score")) {
 			playerScores [0].text = "-";
-		} else if (GetComponent<Longjump_Input> ().fault) {
+		} else if (PlayerPrefs.GetFloat ("lj_round1Score") <= 0) {
 			// A string argument ignores the 0.00 format, so this always shows just "X".
 			playerScores[0].text = string.Format("{0:0.00}", "X");
 		} else {
@@ -121,7 +121,7 @@ public class Longjump_Scoreboard : MonoBehaviour {
 
 		if (!PlayerPrefs.HasKey ("lj_round2Score")) {
 			playerScores [1].text = "-";
-		} else if (GetComponent<Longjump_Input> ().fault) {
+		} else if (PlayerPrefs.GetFloat ("lj_round2Score") <= 0) {
 			playerScores[1].text = string.Format("{0:0.00}", "X");
 		} else {
 			playerScores[1].text = string.Format("{0:0.00} M", PlayerPrefs.GetFloat ("lj_round2Score"));
@@ -129,7 +129,7 @@ public class Longjump_Scoreboard : MonoBehaviour {
 
 		if (!PlayerPrefs.HasKey ("lj_round3Score")) {
 			playerScores[2].text = "-";
-		} else if (GetComponent<Longjump_Input> ().fault) {
+		} else if (PlayerPrefs.GetFloat ("lj_round3Score") <= 0) {
 			playerScores[2].text = string.Format("{0:0.00}", "X");
 		} else { 
 			playerScores[2].text = string.Format("{0:0.00} M", PlayerPrefs.GetFloat ("lj_round3Score"));

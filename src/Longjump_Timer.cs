@@ -200,6 +200,7 @@ public class Longjump_Timer : MonoBehaviour
 				{
 					//set animation
 					animationManager.lj_fault       = true;
+					faultOnce++;
 				}
 				isButtonReady                    =false;
 				GetComponent<Longjump_Input>().fault      = true;

@@ -33,12 +33,17 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void RunningOverTheFaultLineIsAFoul()
+		public void RunningOverTheFaultLineIsAFoulOfThatRoundOnly()
 		{
-			var g = Play(Start + Strong + "wait 2\n");
+			// Round 3, after a foul in round 1 and a throw in round 2.
+			var g = new Game(9, Strong + "wait 2\nshow Animator\n", ("gameMode", "hammerThrow"), ("characterName", "DA"),
+				("ht_currentRound", 3), ("ht_round1Score", 0f), ("ht_round2Score", 37.74f));
 			Assert.DoesNotContain("Phi selected", g.Output);
-			Assert.True(g.Printed("PlayerRound1: \"X\""), g.Output);
-			Assert.Equal("0", g.Pref("ht_round1Score"));
+			Assert.True(g.Printed("PlayerRound3: \"X\""), g.Output);
+			Assert.Equal("0", g.Pref("ht_round3Score"));
+			Assert.True(g.Printed("PlayerRound1: \"X\"") && !g.Printed("PlayerRound1: \"0.00 M\""), g.Output);
+			Assert.True(g.Printed("PlayerRound2: \"37.74 M\"") && !g.Printed("PlayerRound2: \"X\""), g.Output);
+			Assert.True(g.Printed("AnimHammerFault") && !g.Printed("AnimHammerFault x"), g.Output);
 		}
 
 		[Fact]

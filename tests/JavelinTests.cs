@@ -34,12 +34,14 @@ namespace Games.Tests
 		[Fact]
 		public void RunningOverTheFaultLineScoresX()
 		{
-			var g = new Game(6, "wait 2.3\n" + RunUp + "wait 3\ntap\nwait 1.5\n",
+			var g = new Game(6, "wait 2.3\n" + RunUp + "wait 3\nshow Animator\ntap\nwait 1.5\n",
 				("gameMode", "javelin"), ("characterName", "DA"), ("currentRound", 2), ("round1Score", 50f));
 			Assert.DoesNotContain("error", g.Output);
 			Assert.Equal("0", g.Pref("round2Score"));
 			Assert.Equal("50", g.Pref("javelinBest"));
 			Assert.True(g.Printed("PlayerScore2: \"X\"", after: "scene 6 6_Javelin loaded"), g.Output);
+			// The step-over is sent once, not on every frame the fault line is seen.
+			Assert.True(g.Printed("AnimJavelinStepOver") && !g.Printed("AnimJavelinStepOver x"), g.Output);
 			Assert.True(g.Printed("RoundText: \"Round 3\"", after: "scene 6 6_Javelin loaded"), g.Output);
 		}
 

@@ -35,12 +35,16 @@ namespace Games.Tests
 		}
 
 		[Fact]
-		public void AfterRoundThreeThePodiumLoads()
+		public void AFoulInRoundThreeMarksThatRoundOnlyAndThePodiumLoads()
 		{
-			var g = new Game(10, "wait 2.5\n" + RunUp + "wait 4\n", ("gameMode", "longJump"), ("lj_currentRound", 3), ("lj_round1Score", 5f));
+			var g = new Game(10, "wait 2.5\n" + RunUp + "wait 2\nshow Animator\nwait 2\n", ("gameMode", "longJump"), ("lj_currentRound", 3),
+				("lj_round1Score", 5f), ("lj_round2Score", 0f));
 			Assert.True(g.Printed("scene 11 11_Podium loaded"), g.Output);
 			Assert.Equal("0", g.Pref("lj_round3Score"));
 			Assert.Equal("5", g.Pref("lj_round1Score"));
+			Assert.True(g.Printed("PlayerRound3: \"X\"") && !g.Printed("PlayerRound1: \"X\""), g.Output);
+			Assert.True(g.Printed("PlayerRound2: \"X\"") && !g.Printed("PlayerRound2: \"0.00 M\""), g.Output);
+			Assert.True(g.Printed("AnimLongStepOver") && !g.Printed("AnimLongStepOver x"), g.Output);
 			Assert.Equal("4", g.Pref("lj_currentRound"));
 		}
 	}

@@ -39,7 +39,7 @@ namespace Games.Tests
 		{
 			var g = new Game(2, BuyHatOne, ("currentMoney", 150));
 			Assert.True(g.Printed("text \"Buy for 100 G\""), g.Output);
-			Assert.True(g.Printed("gold: \"50\"") && g.Printed("MinusMoney: \"100\""), g.Output);
+			Assert.True(g.Printed("gold: \"50 G\"") && g.Printed("MinusMoney: \"100\""), g.Output);
 			Assert.True(g.Printed("show shopBG: inactive"), g.Output);
 			Assert.Equal("50", g.Pref("currentMoney"));
 			Assert.Equal("false", g.Pref("hat1Locked"));
@@ -51,7 +51,7 @@ namespace Games.Tests
 		{
 			var g = new Game(2, BuyHatOne, ("currentMoney", 50));
 			Assert.True(g.Printed("noMoney playing"), g.Output);
-			Assert.False(g.Printed("gold: \"-50\""), g.Output);
+			Assert.False(g.Printed("gold: \"-50 G\""), g.Output);
 			Assert.Equal("50", g.Pref("currentMoney"));
 			Assert.Equal("true", g.Pref("hat1Locked"));
 			Assert.Null(g.Pref("wearingHat"));

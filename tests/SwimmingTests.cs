@@ -31,5 +31,13 @@ namespace Games.Tests
 			Assert.DoesNotContain("TextTimer", g.Output);
 			Assert.Null(g.Pref("fWinTime"));
 		}
+
+		[Fact]
+		public void TheVeryHardAlienRollsForItsSpeed()
+		{
+			// Without a roll it would always take the tier's slowest outlier.
+			var g = new Game(5, "wait 0.1\n", ("gameMode", "swimming"), ("swimMedals", 3));
+			Assert.True(g.Printed("Very Hard EXPECTED"), g.Output);
+		}
 	}
 }
