@@ -31,8 +31,11 @@ namespace Games.Tests
 		[Fact]
 		public void ALossChangesNeitherMedalsNorGold()
 		{
-			var g = new Game(11, "wait 1\nshow Billboard_Podium\n",
+			var g = new Game(11, "wait 1\nshow Billboard_Podium\nshow Animator\nshow AnimatorAlien\n",
 				("gameMode", "javelin"), ("round1Score", 40.5f), ("alienRound2Score", 55f), ("javelinMedals", 1), ("currentMoney", 50));
+			Assert.True(g.Printed("show Animator: active at (0.0, 0.0, 0.0) audio - triggers AnimLose\n"), g.Output);
+			Assert.True(g.Printed("show AnimatorAlien: active at (0.0, 0.0, 0.0) triggers AnimWin,AnimWinCheer\n"), g.Output);
+			Assert.DoesNotContain("error", g.Output);
 			Assert.Equal("1", g.Pref("javelinMedals"));
 			Assert.Equal("50", g.Pref("currentMoney"));
 			Assert.True(g.Printed("show Billboard_Podium: inactive"), g.Output);
@@ -43,7 +46,8 @@ namespace Games.Tests
 		{
 			var g = new Game(11, "wait 1\nshow Billboard_Podium\n",
 				("gameMode", "weightLifting"), ("wl_round2Score", 120), ("wl_alienRound1Score", 100), ("weightLiftingMedals", 4),
-				("hurdleMedals", 3), ("showSwimmingOnce", 1));
+				("hurdleMedals", 3), ("showSwimmingOnce", 1), ("currentMoney", 50));
+			Assert.Equal("150", g.Pref("currentMoney"));
 			Assert.Equal("4", g.Pref("weightLiftingMedals"));
 			Assert.True(g.Printed("show Billboard_Podium: inactive"), g.Output);
 		}
