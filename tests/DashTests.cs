@@ -39,10 +39,15 @@ namespace Games.Tests
 		public void HurdleHitSlowsTheRunnerAndDropsTheHurdle()
 		{
 			string taps = Countdown + "10*tap PowerButton; tap PowerButton2\n";
-			var hit = new Game(4, taps + "wait 1\nshow Character\nshow Hurdle1\nshow Animator\n18*tap PowerButton; tap PowerButton2\nwait 22\n", ("gameMode", "hurdle"));
+			var hit = new Game(4, taps + "wait 1\nshow Character\nshow Hurdle1\nshow Animator\ntap PowerButton; tap PowerButton2\nwait 1.2\nshow Hurdle2\nshow Animator\n" +
+				"show SoundManager\n18*tap PowerButton; tap PowerButton2\nwait 22\n", ("gameMode", "hurdle"));
 			var jump = new Game(4, taps + "tap JumpButton\nwait 0.2\nshow Character\nwait 0.77\nshow Character\nshow Hurdle1\n", ("gameMode", "hurdle"));
 			Assert.Contains("triggers AnimFall", Shown(hit, "Hurdle1")[0]);
 			Assert.Contains("AnimHurdleHit", Shown(hit, "Animator")[0]);
+			// The second hurdle hit shows the hit again: its animation and its sound.
+			Assert.Contains("triggers AnimFall", Shown(hit, "Hurdle2")[0]);
+			Assert.Contains("AnimHurdleHit x2", Shown(hit, "Animator")[1]);
+			Assert.Contains("hitHurdle playing", Shown(hit, "SoundManager")[0]);
 			Assert.DoesNotContain("triggers", Shown(jump, "Hurdle1")[0]);
 			float X(string shown, int axis) => float.Parse(Regex.Match(shown, @"\(([-\d.]+), ([-\d.]+)").Groups[axis].Value, System.Globalization.CultureInfo.InvariantCulture);
 			Assert.True(X(Shown(jump, "Character")[0], 2) > 2);

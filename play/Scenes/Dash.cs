@@ -1,7 +1,8 @@
 // Scenes 3 and 4: the 100 m dash and the 110 m hurdles. The GameManager runs the start, the power
 // from alternate taps, the finish and the end; the player's "Character" and the "Alien" run along
 // the x axis on two lanes of one floor, from x = 0 to the EndLine. The hurdles add Control_Jump, the
-// hurdles on both lanes and the JumpSetters that the alien's look-ahead meets.
+// hurdles on both lanes, the JumpSetters that the alien's look-ahead meets and the markers after the
+// player's hurdles that its rays meet.
 using UnityEngine;
 using static Play.Kit;
 
@@ -75,6 +76,8 @@ namespace Play
 					Hurdle("Hurdle" + (i + 1), new Vector3(x, 0, 0));
 					Hurdle("HurdleAlien" + (i + 1), new Vector3(x, 0, AlienLane));
 					Box("JumpSetter" + (i + 1), null, "JumpSetter", new Vector3(x + 20, 0, AlienLane), new Vector3(0.2f, 2, 2));
+					// After each of the player's hurdles, a plain marker: Control_Run's rays meet it and are ready for the next hit.
+					Box("LaneMarker" + (i + 1), null, null, new Vector3(x + 20, 0, 0), new Vector3(0.2f, 2, 2));
 				}
 			}
 
