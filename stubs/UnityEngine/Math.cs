@@ -31,7 +31,7 @@ namespace UnityEngine
 		public static Vector3 back => new Vector3(0, 0, -1);
 		public float magnitude => Mathf.Sqrt(x * x + y * y + z * z);
 		public float sqrMagnitude => x * x + y * y + z * z;
-		public Vector3 normalized => magnitude > 0 ? this / magnitude : zero;
+		public Vector3 normalized { get { float m = magnitude; return m > 0 ? this / m : zero; } }
 		public float this[int i]
 		{
 			get => i == 0 ? x : i == 1 ? y : z;
