@@ -41,6 +41,7 @@ public class AI_Swim : MonoBehaviour {
 		public int iDivePosEnd;
 		public Transform tDivePosStart;
 		public bool isReady, isDive, isStroke;
+		bool isJump;
 		[Range(0,10)]public float fPowerDive;
 
 	[Header("AIFinishRace")]
@@ -180,7 +181,8 @@ public class AI_Swim : MonoBehaviour {
 			}
 		}
 	//Jump Animation
-		else if (sGameStart.isAlienGo){
+		else if (sGameStart.isAlienGo && !isJump){
+			isJump = true;
 			sAnimationAlienManager.aSwimStartJump = true;
 			StartCoroutine(AnimJump(fAnimationLenght));
 		}

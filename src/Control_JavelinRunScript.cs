@@ -215,10 +215,8 @@ public class Control_JavelinRunScript : MonoBehaviour
 
                 iCurPower = 4;
             }
-            // Values between fPowerBuld[3] and fPowerBuld[4] match no branch and keep the previous
-            // tier. Tier 5 does not update fCurMinusPower, so the tier-4 decay rate stays in
-            // effect.
-            if (iPercentPowerBar >= fPowerBuld[4])
+            // Tier 5 does not update fCurMinusPower, so the tier-4 decay rate stays in effect.
+            if (iPercentPowerBar >= fPowerBuld[3])
             {
                 fCurPowerBuild = fPowerBuld[4];
 

@@ -200,30 +200,27 @@ public class Control_Jump : MonoBehaviour
                     iTouch = tTouch.fingerId;
                     rRay = cGuiCam.ScreenPointToRay(tTouch.position);
 
-                    if (Physics.Raycast(rRay, out rHit)) 
+                    // isTouch blocks another jump until the touch ends, wherever the finger lifts.
+                    if (Physics.Raycast(rRay, out rHit) && rHit.collider.tag == "JumpButton" && tTouch.fingerId == iTouch && !isTouch && isGrounded) 
 					{
-						// isTouch blocks another jump until the touch ends.
-						if (rHit.collider.tag == "JumpButton" && tTouch.fingerId == iTouch && !isTouch && isGrounded) 
-						{												
-							if (tTouch.phase == TouchPhase.Began && tTouch.fingerId == iTouch)
-							{
-                                isTouch = true;
-                                goShadow.SetActive(false);
-                                iJump++;
-
-                                sAnimationManager.hurdleJump = true;
-                                iGravity = fJumpPower;
-                                tk2dJumpButton.color = new Color(1, 1, 1, 0.5f);
-                                tk2dJumpButton.scale = new Vector3(0.6f, 0.6f, 0.6f);
-                            }
-						}
-						else if(tTouch.phase == TouchPhase.Ended && tTouch.fingerId == iTouch)
+						if (tTouch.phase == TouchPhase.Began && tTouch.fingerId == iTouch)
 						{
-                            iJump = 0;
-                            isTouch = false;
-                            tk2dJumpButton.color = new Color(1, 1, 1, 1);
-                            tk2dJumpButton.scale = new Vector3(0.8f, 0.8f, 0.8f);
+                            isTouch = true;
+                            goShadow.SetActive(false);
+                            iJump++;
+
+                            sAnimationManager.hurdleJump = true;
+                            iGravity = fJumpPower;
+                            tk2dJumpButton.color = new Color(1, 1, 1, 0.5f);
+                            tk2dJumpButton.scale = new Vector3(0.6f, 0.6f, 0.6f);
                         }
+					}
+					else if(tTouch.phase == TouchPhase.Ended && tTouch.fingerId == iTouch)
+					{
+                        iJump = 0;
+                        isTouch = false;
+                        tk2dJumpButton.color = new Color(1, 1, 1, 1);
+                        tk2dJumpButton.scale = new Vector3(0.8f, 0.8f, 0.8f);
                     }
 				}
 			}
@@ -272,7 +269,7 @@ public class Control_Jump : MonoBehaviour
                         tk2dJumpButton.scale = new Vector3(0.6f, 0.6f, 0.6f);
                     }
 				}
-				else
+				else if (!Input.GetKeyDown(KeyCode.Space))
 				{
                     iJump = 0;
                     tk2dJumpButton.color = new Color(1, 1, 1, 1);

@@ -122,7 +122,7 @@ public class Control_Run : MonoBehaviour {
 				fCurPower = fLimit[0];
 			}
 			// These are separate ifs, not else-if, so at a shared boundary the later tier wins;
-			// the top tier keeps the previous drain rate.
+			// the top tier, from fPowerBuld[3] up, keeps the previous drain rate.
 			if(iPercentPowerBar <= fPowerBuld[0]) {
 				fCurPowerBuild = fPowerBuld[0];
 				fCurMinusPower = fMinusPower[0];
@@ -139,7 +139,7 @@ public class Control_Run : MonoBehaviour {
 				fCurPowerBuild = fPowerBuld[3];
 				fCurMinusPower = fMinusPower[3];
 				iCurPower = 4;
-			} if (iPercentPowerBar >= fPowerBuld[4]) {
+			} if (iPercentPowerBar >= fPowerBuld[3]) {
 				fCurPowerBuild = fPowerBuld[4];
 				iCurPower = 5;
 			}

@@ -194,8 +194,7 @@ public class Control_Swim : MonoBehaviour {
 			}
 
 			// The bands share their edges, so a value sitting exactly on a boundary matches two
-			// checks, and the later, higher band wins. Values strictly between fPowerBuld[3] and
-			// fPowerBuld[4] match no band, so the level from the previous frame stays in effect.
+			// checks, and the later, higher band wins. The top band starts at fPowerBuld[3].
 			if (iPercentPowerBar >= fPowerBuld [0] && iPercentPowerBar <= fPowerBuld [1]) {
 
 				fCurPowerBuild = fPowerBuld [1];
@@ -222,7 +221,7 @@ public class Control_Swim : MonoBehaviour {
 
 			// The top level keeps whatever drain fCurMinusPower already held, since no fMinusPower
 			// entry is read here.
-			if (iPercentPowerBar >= fPowerBuld [4]) {
+			if (iPercentPowerBar >= fPowerBuld [3]) {
 
 				fCurPowerBuild = fPowerBuld [4];
 				iCurPower = 5;

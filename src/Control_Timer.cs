@@ -150,11 +150,10 @@ public class Control_Timer : MonoBehaviour {
 				fReadyTimer += Time.deltaTime;
 						
 				// The windows meet at 3 and 5, so on a frame landing exactly on 3 both the mark
-				// and set steps run. Each step restarts its coroutine every frame inside its
-				// window.
+				// and set steps run. Each step starts its coroutine on its first frame.
 				if ( fReadyTimer >= 1 && fReadyTimer <= 3) 
 				{
-					StartCoroutine(OnYourMark(0));
+					if (iMark == 0) StartCoroutine(OnYourMark(0));
 					sAnimationManager.onYourMark = true;
 					sAnimationAlienManager.aOnMark = true;
 					// The counter climbs past 1 while the window lasts; AudioManager advances it
@@ -164,7 +163,7 @@ public class Control_Timer : MonoBehaviour {
 				}
 				if (fReadyTimer >= 3 && fReadyTimer <= 5) 
 				{
-					StartCoroutine(GetSet(0));
+					if (iSet == 0) StartCoroutine(GetSet(0));
 					goReady[0].gameObject.SetActive(false);
 					isButtonReady = true;
 					sAnimationManager.getSetDash = true;
@@ -176,7 +175,7 @@ public class Control_Timer : MonoBehaviour {
 				if (fReadyTimer >= 5 && fReadyTimer <= 5.5f)
 				{                   
 					moveMedalBar = true;
-					StartCoroutine(Go(0));
+					if (iGo == 0) StartCoroutine(Go(0));
 					goReady[1].gameObject.SetActive(false);
 					isGameGo = true;
 					isAlienGo = true;
@@ -199,10 +198,10 @@ public class Control_Timer : MonoBehaviour {
 		else
 		{
 			// A false start is never cleared here, so this branch runs every frame. It hides all
-			// countdown graphics and keeps restarting the false-start animation.
+			// countdown graphics; the false-start animation starts on the first frame only.
 			fReadyTimer = 0;
 			iFalse += 1;
-			StartCoroutine(FalseStart(0));
+			if (iFalse == 1) StartCoroutine(FalseStart(0));
 			goReady[0].gameObject.SetActive(false);
 			goReady[1].gameObject.SetActive(false);
 			goReady[2].gameObject.SetActive(false);
@@ -295,8 +294,8 @@ public class Control_Timer : MonoBehaviour {
     }
 	
 	 /// <summary>
-	 /// Pops the on-your-mark graphic from zero to full size in 0.2 s, starting the settle
-	 /// animation once each frame after the first.
+	 /// Pops the on-your-mark graphic from zero to full size in 0.2 s, then starts the settle
+	 /// animation.
 	 /// </summary>
 	 IEnumerator OnYourMark(float fTime)
 	{
@@ -315,13 +314,11 @@ public class Control_Timer : MonoBehaviour {
 				goReady[0].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
 				goReady[0].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 	            yield return null;
-				// Launched again on every loop pass, so several settle coroutines run together on
-				// the same transform.
-				StartCoroutine(OnYourMark2 (0f));
 				isOnMark = true; 
 	        	 
 				t += Time.deltaTime / fScaleDuration;
 	        }
+			StartCoroutine(OnYourMark2 (0f));
 		}
 	}
 	
@@ -366,11 +363,11 @@ public class Control_Timer : MonoBehaviour {
 				goReady[1].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
 				goReady[1].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 	            yield return null;
-				StartCoroutine(GetSet2 (0f));
 				isGetSet = true; 
 	        	 
 				t += Time.deltaTime / fScaleDuration;
 	        }
+			StartCoroutine(GetSet2 (0f));
 		}
 	}
 	
@@ -415,11 +412,11 @@ public class Control_Timer : MonoBehaviour {
 				goReady[2].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
 				goReady[2].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 	            yield return null;
-				StartCoroutine(Go2 (0f));
 				isGo = true; 
 	        	 
 				t += Time.deltaTime / fScaleDuration;
 	        }
+			StartCoroutine(Go2 (0f));
 		}
 	}
 	
@@ -470,11 +467,11 @@ public class Control_Timer : MonoBehaviour {
 				goReady[4].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
 				goReady[4].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 	            yield return null;
-				StartCoroutine(FalseStart2 (0f));
 				FalseStart = true; 
 	        	 
 				t += Time.deltaTime / fScaleDuration;
 	        }
+			StartCoroutine(FalseStart2 (0f));
 		}
 	}
 	

@@ -195,9 +195,8 @@ public class HammerThrow_Run : MonoBehaviour {
 			}
 
 			// The top tier keeps the previous fCurMinusPower, because fMinusPower has no fifth
-			// entry used here. Values between fPowerBuld[3] and fPowerBuld[4] match no tier and
-			// keep the last one.
-			if(iPercentPowerBar >= fPowerBuld[4]) {
+			// entry used here.
+			if(iPercentPowerBar >= fPowerBuld[3]) {
 				fCurPowerBuild = fPowerBuld[4];
 				iCurPower = 5;
 			}

@@ -129,8 +129,7 @@ public class Longjump_Run : MonoBehaviour {
 			}
 
 			// The checks run in order, so at a shared boundary the higher tier wins, and
-			// fPowerBuld must ascend. Between fPowerBuld[3] and [4] no tier matches and the
-			// previous tier stays. Tier 5 keeps the last decay rate.
+			// fPowerBuld must ascend. Tier 5 keeps the last decay rate.
 			if(iPercentPowerBar <= fPowerBuld [0]){
 				fCurPowerBuild = fPowerBuld [0];
 				fCurMinusPower = fMinusPower [0];
@@ -155,7 +154,7 @@ public class Longjump_Run : MonoBehaviour {
 				iCurPower = 4;
 			}
 
-			if(iPercentPowerBar >= fPowerBuld [4]){
+			if(iPercentPowerBar >= fPowerBuld [3]){
 				fCurPowerBuild = fPowerBuld [4];
 				iCurPower = 5;
 			}

@@ -455,9 +455,8 @@ public class PowerMash : MonoBehaviour
 				fCurMinusPower = fMinusPower[3];
 				iCurPower = 4;
 			}
-			// Tier 5 keeps the previous drain rate, and a value between fPowerBuld[3] and
-			// fPowerBuld[4] matches no tier and keeps the previous settings.
-			if(iPercentPowerBar >= fPowerBuld[4])
+			// Tier 5 keeps the previous drain rate.
+			if(iPercentPowerBar >= fPowerBuld[3])
 			{
 				
 				fCurPowerBuild = fPowerBuld[4];

@@ -28,9 +28,11 @@ namespace Games.Tests
 		[Fact]
 		public void TapBeforeGoIsAFalseStartAndReloads()
 		{
-			var g = new Game(3, "wait 0.5\ntap StartButton\nwait 3.5\ntap PowerButton\nwait 0.3\nshow Animator\nwait 5\n", ("gameMode", "dash"));
+			var g = new Game(3, "wait 0.5\ntap StartButton\nwait 3.5\ntap PowerButton\nwait 0.3\nshow Animator\nwait 0.5\nshow FalseStart\nwait 5\n", ("gameMode", "dash"));
 			Assert.Equal(2, Regex.Matches(g.Output, "scene 3 3_Dash100m loaded").Count);
 			Assert.Contains("AnimFalseStart", Shown(g, "Animator")[0]);
+			// The false-start sign pops once and settles at its own size.
+			Assert.DoesNotContain("scale", Shown(g, "FalseStart")[0]);
 			Assert.DoesNotContain("error", g.Output);
 			Assert.Null(g.Pref("fWinTime"));
 		}
@@ -54,6 +56,13 @@ namespace Games.Tests
 			Assert.True(X(Shown(jump, "Character")[1], 1) > X(Shown(hit, "Character")[0], 1) + 20);
 			Assert.True(hit.Printed("scene 11 11_Podium loaded"), hit.Output);
 			Assert.Equal(hit.Pref("fWinTime"), hit.Pref("hurdleBest"));
+		}
+
+		[Fact]
+		public void AFingerLiftedOffTheJumpButtonLetsTheNextTapJump()
+		{
+			var g = new Game(4, Countdown + "10*tap PowerButton; tap PowerButton2\npress JumpButton\nslide TextTimer\nrelease\nwait 1.5\ntap JumpButton\nwait 0.2\nshow Animator\n", ("gameMode", "hurdle"));
+			Assert.Contains("AnimHurdleJump x2", Shown(g, "Animator")[0]);
 		}
 
 		[Fact]
