@@ -48,9 +48,8 @@ public class Control_JavelinResetGameScript : MonoBehaviour {
 			// depends on frame rate; with iSpeed 10 and a 0.02 step it closes 20% of the gap each
 			// frame.
 			goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-			// The reload happens only when the rounded x equals the target x exactly; a target off
-			// the 0.001 grid never matches.
-			if (Mathf.Round((goLogo.position.x)* 1000.0f) / 1000.0f  == tStartEnd.position.x){						
+			// The reload happens when the logo's x, rounded to 0.001, meets the rounded target x.
+			if (Mathf.Round((goLogo.position.x)* 1000.0f) / 1000.0f  == Mathf.Round(tStartEnd.position.x * 1000.0f) / 1000.0f){						
 				Resources.UnloadUnusedAssets();
 				SceneManager.LoadScene(iLevelSelection);
 			}
@@ -59,7 +58,7 @@ public class Control_JavelinResetGameScript : MonoBehaviour {
 		if (sGameEvent.isEndRunAnim == true){
 			goCamGui.GetComponent<Camera>().depth = 2;
 			goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-			if (Mathf.Round((goLogo.position.x)* 1000.0f) / 1000.0f  == tStartEnd.position.x){						
+			if (Mathf.Round((goLogo.position.x)* 1000.0f) / 1000.0f  == Mathf.Round(tStartEnd.position.x * 1000.0f) / 1000.0f){						
 				Resources.UnloadUnusedAssets();
 				SceneManager.LoadScene("6_Javelin");
 			}

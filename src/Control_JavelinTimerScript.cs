@@ -131,9 +131,8 @@ public class Control_JavelinTimerScript : MonoBehaviour
             {
                 fReadyTimer += Time.deltaTime;
 
-                // These windows are checked every frame, so Ready and Go coroutines start again on
-                // every frame inside each window. Only the flags guarded by doOnce fire a single
-                // time.
+                // These windows are checked every frame; doOnce lets the flags and the Ready and Go
+                // coroutines fire a single time.
                 if (fReadyTimer >= 0.5f && fReadyTimer <= 2.2f)
                 {
                     if (doOnce < 1)
@@ -141,8 +140,8 @@ public class Control_JavelinTimerScript : MonoBehaviour
                         animationManager.getSet = true;
                         playReady = true;
                         doOnce++;
+                        StartCoroutine(Ready(0));
                     }
-                    StartCoroutine(Ready(0));
                 }
 
                 if (fReadyTimer >= 2.2f && fReadyTimer <= 2.5f)
@@ -152,8 +151,8 @@ public class Control_JavelinTimerScript : MonoBehaviour
                         playGo = true;
                         pauseButtonCollider.enabled = true;
                         doOnce++;
+                        StartCoroutine(Go(0));
                     }
-                    StartCoroutine(Go(0));
                     goReady[0].gameObject.SetActive(false);
                     // From 2.2 s the run script starts accepting taps. Because goStarLine is
                     // hidden here, an earlier crossing that reaches faultLine counts as a false
@@ -213,9 +212,9 @@ public class Control_JavelinTimerScript : MonoBehaviour
                 // While the fault line stays in range this counter keeps rising every frame.
                 // AudioManager only plays the buzzer at exactly 1, so it sounds once.
                 playFalse++;
-                StartCoroutine(FalseStart(0));
                 if (faultOnce < 1)
                 {
+                    StartCoroutine(FalseStart(0));
                     animationManager.fault = true;
                     faultOnce++;
                 }
@@ -274,17 +273,16 @@ public class Control_JavelinTimerScript : MonoBehaviour
             float t = 0;
             
             // t goes from 0 to 1 over fScaleDuration seconds, for example 0.2 s at 60 fps is about
-            // 12 frames. Ready2 starts again on every frame, so several instances fight over
-            // goReady[0].
+            // 12 frames. Ready2 starts once the pop is done.
             while (t < 1)
             {
                 goReady[0].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[0].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                StartCoroutine(Ready2(0));
                 isReady = true;
                 t += Time.deltaTime / (fScaleDuration);
             }
+            StartCoroutine(Ready2(0));
         }
     }
     #region OvershootControl
@@ -343,10 +341,10 @@ public class Control_JavelinTimerScript : MonoBehaviour
                 goReady[1].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[1].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                StartCoroutine(Go2(0));
                 isGo = true;
                 t += Time.deltaTime / (fScaleDuration);
             }
+            StartCoroutine(Go2(0));
         }
     }
     #region OvershootControl
@@ -404,10 +402,10 @@ public class Control_JavelinTimerScript : MonoBehaviour
                 goReady[3].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[3].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                StartCoroutine(FalseStart2(0));
                 FalseStart = true;
                 t += Time.deltaTime / (fScaleDuration);
             }
+            StartCoroutine(FalseStart2(0));
         }
     }
     #region OvershootControl

@@ -290,9 +290,9 @@ public class Control_ResetBow : MonoBehaviour
 				// Moves a fixed fraction iSpeed * fixedDeltaTime toward the end each frame, so the
 				// logo eases in and slows near the end.
 				goLogo.localPosition = Vector3.Lerp (goLogo.localPosition, tStartEnd.localPosition,  iSpeed * Time.fixedDeltaTime);
-				// Rounded to three decimals because the eased lerp never quite reaches the target;
-				// the end x must itself have at most three decimals for this match to occur.
-				if (Mathf.Round(goLogo.localPosition.x * 1000) / 1000 == tStartEnd.localPosition.x)
+				// Both x values are rounded to three decimals because the eased lerp never quite
+				// reaches the target.
+				if (Mathf.Round(goLogo.localPosition.x * 1000) / 1000 == Mathf.Round(tStartEnd.localPosition.x * 1000) / 1000)
 			{
 				Resources.UnloadUnusedAssets ();
 				SceneManager.LoadScene (11);

@@ -71,9 +71,8 @@ public class Control_ResetGame : MonoBehaviour {
 				// Lerp with a fixed step only nears the target, so the rounded x test below passes
 				// only once the logo gets within rounding of tStartEnd.x.
 				goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-				// Exact float equality: tStartEnd.x must itself be a value that survives rounding
-				// to three decimals, or the scene never loads.
-				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == tStartEnd.position.x) {
+				// Both x values are rounded to three decimals before they are compared.
+				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == Mathf.Round(tStartEnd.position.x * 1000) / 1000) {
 					Resources.UnloadUnusedAssets();
 					SceneManager.LoadScene(iLevelSelection);
 				}
@@ -82,7 +81,7 @@ public class Control_ResetGame : MonoBehaviour {
 			if (sGameEventSwim.isEndRunAnim && AlienFinishSwim.isFinishRace) {
 				
 				goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == tStartEnd.position.x) {
+				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == Mathf.Round(tStartEnd.position.x * 1000) / 1000) {
 					
 					// Saved before the best-time checks so the results scene reads this race's
 					// times.
@@ -118,7 +117,7 @@ public class Control_ResetGame : MonoBehaviour {
 
 			if (sGameEvent.isFalseStartAnim) {
 				goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == tStartEnd.position.x) {
+				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == Mathf.Round(tStartEnd.position.x * 1000) / 1000) {
 					Resources.UnloadUnusedAssets();
 					SceneManager.LoadScene(iLevelSelection);
 				}
@@ -127,7 +126,7 @@ public class Control_ResetGame : MonoBehaviour {
 			if (sGameEvent.isEndRunAnim && AlienFinish.isFinishRace) {
 				
 				goLogo.position = Vector3.Lerp(goLogo.position, tStartEnd.position, iSpeed * Time.fixedDeltaTime);
-				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == tStartEnd.position.x) {
+				if (Mathf.Round(goLogo.position.x * 1000) / 1000 == Mathf.Round(tStartEnd.position.x * 1000) / 1000) {
 					
 					PlayerPrefs.SetFloat("fWinTime", fWinTime);
 					PlayerPrefs.SetFloat("fAlienTime", fAlienTime);

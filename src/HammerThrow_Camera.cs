@@ -72,7 +72,7 @@ public class HammerThrow_Camera : MonoBehaviour {
 				// Height is pinned to flyingYPos (134), so the hammer's height does not move the
 				// camera while it flies.
 				tCamera.position = new Vector3 (fXVelocity, flyingYPos, tCharacter.position.z); // Add In Each Value To Camera
-				tCamera.rotation = Quaternion.Euler(new Vector3(45f, 90f, tCamera.rotation.z));
+				tCamera.rotation = Quaternion.Euler(new Vector3(45f, 90f, tCamera.rotation.eulerAngles.z));
 			}
 		}
 	}

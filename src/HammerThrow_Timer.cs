@@ -110,7 +110,7 @@ public class HammerThrow_Timer : MonoBehaviour {
             {
                 fReadyTimer += Time.deltaTime;
                 // The ready window runs from 0.5 s to 2.2 s after Start is clicked. The countdown
-                // pose and the ready call happen once, guarded by doOnce.
+                // pose, the ready call and its animation happen once, guarded by doOnce.
                 if (fReadyTimer >= 0.5f && fReadyTimer <= 2.2f)
                 {
                     if (doOnce < 1)
@@ -118,8 +118,8 @@ public class HammerThrow_Timer : MonoBehaviour {
                         animationManager.getSet = true;
                         playReady = true;
                         doOnce++;
+                        StartCoroutine(Ready(0));
                     }
-                    StartCoroutine(Ready(0));
                 }
                 // The go window runs from 2.2 s to 2.5 s. A frame exactly at 2.2 s falls in both
                 // windows. doOnce < 2 keeps go and the pause button to one activation.
@@ -130,8 +130,8 @@ public class HammerThrow_Timer : MonoBehaviour {
                         playGo = true;
                         pauseButtonCollider.enabled = true;
                         doOnce++;
+                        StartCoroutine(Go(0));
                     }
-                    StartCoroutine(Go(0));
                     goReady[0].gameObject.SetActive(false);
                     isButtonReady = true;
                     isGameGo = true;
@@ -154,8 +154,8 @@ public class HammerThrow_Timer : MonoBehaviour {
         if (triggerObject.GetComponent<HammerThrow_Triggers>().playFalse)
         {
             playFalse++;
-            StartCoroutine(FalseStart(0));
             if (faultOnce < 1) {
+                StartCoroutine(FalseStart(0));
                 animationManager.ht_fault = true;
                 faultOnce++;
             }
@@ -202,12 +202,10 @@ public class HammerThrow_Timer : MonoBehaviour {
                 goReady[0].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[0].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                // This starts the shrink-back coroutine on every loop pass. The later coroutines
-                // write the same transform after this one.
-                StartCoroutine(Ready2(0));
                 isReady = true;
                 t += Time.deltaTime / fScaleDuration;
             }
+            StartCoroutine(Ready2(0));
         }
     }
     /// <summary>
@@ -253,10 +251,10 @@ public class HammerThrow_Timer : MonoBehaviour {
                 goReady[1].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[1].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                StartCoroutine(Go2(0));
                 isGo = true;
                 t += Time.deltaTime / fScaleDuration;
             }
+            StartCoroutine(Go2(0));
         }
     }
     /// <summary>
@@ -304,9 +302,9 @@ public class HammerThrow_Timer : MonoBehaviour {
                 goReady[3].eulerAngles = Vector3.Lerp(vActualRotation, vTargetAngle, t);
                 goReady[3].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
                 yield return null;
-                StartCoroutine(FalseStart2(0));
                 FalseStart = true; t += Time.deltaTime / fScaleDuration;
             }
+            StartCoroutine(FalseStart2(0));
         }
     }
     /// <summary>

@@ -125,10 +125,8 @@ public class Longjump_Timer : MonoBehaviour
 						animationManager.lj_getSet = true;
 						playReady = true;
 						doOnce++;
+						StartCoroutine(Ready(0f));
 					}
-					// Started on every frame inside the window, so many Ready coroutines run at
-					// once and all write the same transform; the last one to run in a frame wins.
-					StartCoroutine(Ready(0f));
 
 				}
 				if(fReadyTimer >= 2.2f && fReadyTimer <= 2.5f)
@@ -139,8 +137,8 @@ public class Longjump_Timer : MonoBehaviour
 						//set button
 						pauseButtonCollider.enabled = true;
 						doOnce++;
+						StartCoroutine(Go(0f));
 					}
-					StartCoroutine(Go(0f));
 					goReady[0].gameObject.SetActive(false);
 
 					isButtonReady = true;
@@ -195,9 +193,9 @@ public class Longjump_Timer : MonoBehaviour
 			if(rHitStartEbd.collider.tag == "faultLine" && GetComponent<Longjump_Input>().jumped == false)
 			{
 				playFalse++;
-				StartCoroutine(FalseStart(0f));
 				if(faultOnce < 1)
 				{
+					StartCoroutine(FalseStart(0f));
 					//set animation
 					animationManager.lj_fault       = true;
 					faultOnce++;
@@ -236,12 +234,10 @@ public class Longjump_Timer : MonoBehaviour
 
 				yield return null;
 
-				// Called once per loop pass after the first frame, so each Ready run starts
-				// several Ready2 coroutines.
-				StartCoroutine(Ready2(0f));
 				isReady = true;
 				t += Time.deltaTime / fScaleDuration;
 			}
+			StartCoroutine(Ready2(0f));
 		}
 	}
 	IEnumerator Ready2(float fTime)
@@ -295,10 +291,10 @@ public class Longjump_Timer : MonoBehaviour
 
 				yield return null;
 
-				StartCoroutine(Go2(0f));
 				isGo = true;
 				t += Time.deltaTime / fScaleDuration;
 			}
+			StartCoroutine(Go2(0f));
 		}
 	}
 
@@ -351,10 +347,10 @@ public class Longjump_Timer : MonoBehaviour
 
 				yield return null;
 
-				StartCoroutine(FalseStart2(0f));
 				FalseStart = true;
 				t += Time.deltaTime / fScaleDuration;
 			}
+			StartCoroutine(FalseStart2(0f));
 		}
 	}
 	IEnumerator FalseStart2(float fTime)

@@ -33,6 +33,14 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void TheReadyAndGoSignsPopOnceAndSettle()
+		{
+			var g = Play(Start + "wait 1.2\nshow Ready\nwait 1.3\nshow Go\n");
+			Assert.False(g.Printed("scale (1.0, 1.0, 1.0)", after: "show Ready"), g.Output);
+			Assert.True(g.Printed("show Go: active at (0.0, -5000.0, 0.0) sprite  scale (0.5, 0.5, 0.5)"), g.Output);
+		}
+
+		[Fact]
 		public void RunningOverTheFaultLineIsAFoulOfThatRoundOnly()
 		{
 			// Round 3, after a foul in round 1 and a throw in round 2.

@@ -28,8 +28,10 @@ namespace Games.Tests
 		[Fact]
 		public void RunningOverTheFaultLineIsAFoul()
 		{
-			var g = new Game(10, "wait 2.5\n" + RunUp + "wait 2\n", ("gameMode", "longJump"), ("lj_currentRound", 2));
+			var g = new Game(10, "wait 2.5\n" + RunUp + "wait 2\nshow Fault\n", ("gameMode", "longJump"), ("lj_currentRound", 2));
 			Assert.Equal("0", g.Pref("lj_round2Score"));
+			// The foul sign pops once and has settled at its own size.
+			Assert.True(g.Printed("show Fault: active") && !g.Printed("scale", after: "show Fault"), g.Output);
 			Assert.True(g.Printed("PlayerRound2: \"X\""), g.Output);
 			Assert.Equal("3", g.Pref("lj_currentRound"));
 		}
