@@ -7,6 +7,9 @@ using Debug = UnityEngine.Debug;
 /// </summary>
 public class Control_Scoreboard : MonoBehaviour
 {
+	//Delete_All_Player_Pref
+	public bool deleteAllKeys;
+
 	[Header("RoundLight")]
 	public tk2dSprite tk2dLight1;
 	public tk2dSprite tk2dLight2;
@@ -109,9 +112,9 @@ public class Control_Scoreboard : MonoBehaviour
 		ArrowRoundAlien();
 		GameRound();
 		
-		// Space wipes every PlayerPrefs key, including the saved round scores and character name,
-		// not just this scoreboard's keys.
-		if(Input.GetKeyDown(KeyCode.Space))
+		// When deleteAllKeys is ticked, Space wipes every PlayerPrefs key, including the saved
+		// round scores and character name, not just this scoreboard's keys.
+		if(deleteAllKeys && Input.GetKeyDown(KeyCode.Space))
 		{
 			PlayerPrefs.DeleteAll();
 		}

@@ -104,9 +104,7 @@ public class Control_StartGame : MonoBehaviour
 			{
 				tTouch = Input.GetTouch(j);
 				iTouch = tTouch.fingerId;
-				// The ray uses Input.mousePosition rather than the touch position; Unity maps the
-				// first touch onto mousePosition on mobile.
-				rRay = cGuiCamera.ScreenPointToRay(Input.mousePosition);
+				rRay = cGuiCamera.ScreenPointToRay(tTouch.position);
 					
 				if(Physics.Raycast(rRay, out rHit) && rHit.collider.tag == "TapToStart" && tTouch.fingerId == iTouch && tTouch.phase == TouchPhase.Began && tTouch.fingerId == iTouch)
 				{

@@ -307,19 +307,23 @@ public class Control_Target : MonoBehaviour
 //ScoreAnim
     void ScoreAnim()
     {
-        // Each coroutine advances iScoreAnim after its first frame, so the next stage starts on
-        // the following frame; case 4 resets to 0 and stops the chain.
+        // A stage clears iScoreAnim as it starts, so it starts once, and its coroutine advances
+        // iScoreAnim when it ends, so the next stage starts on the following frame; case 4 resets
+        // to 0 and stops the chain.
         switch (iScoreAnim)
         {
             case 1:
+            iScoreAnim = 0;
             StartCoroutine(PopUp());
             break;
 
             case 2:
+            iScoreAnim = 0;
             StartCoroutine(PopDown());
             break;
 
             case 3:
+            iScoreAnim = 0;
             StartCoroutine(Move());
             break;
 
@@ -343,9 +347,9 @@ public class Control_Target : MonoBehaviour
             tk2dScoreText.gameObject.transform.localScale = Vector3.Lerp(vActualSize, vTargetScale, fPopUpTime);
 
             yield return null;
-            iScoreAnim = 2;
             fPopUpTime += Time.deltaTime / fScaleDuration;
         }
+        iScoreAnim = 2;
     }
 
     IEnumerator PopDown()
@@ -361,9 +365,9 @@ public class Control_Target : MonoBehaviour
             tk2dScoreText.gameObject.transform.localScale = Vector3.Lerp(vActualSize, vTargetScale, fPopDownTime);
 
             yield return null;
-            iScoreAnim = 3;
             fPopDownTime += Time.deltaTime / fScaleDuration;
         }
+        iScoreAnim = 3;
     }
 
     IEnumerator Move()
@@ -378,8 +382,8 @@ public class Control_Target : MonoBehaviour
             tk2dScoreText.color                          = Color.Lerp(new Color(1, 1, 1, 1), new Color(1, 1, 1, 0), fCurSpeedFloat);
 
             yield return null;
-            iScoreAnim = 4;
             fCurSpeedFloat += Time.deltaTime * fSpeedFloat;
         }
+        iScoreAnim = 4;
     }
 }

@@ -158,7 +158,7 @@ public class PauseMenuManager : MonoBehaviour {
 		{
 			Ray ray = guiCamera.ScreenPointToRay (Input.mousePosition);
             // check if pause button is clik
-			if (pauseButtonCollider.Raycast (ray, out hit, 100.0F))
+			if (pauseButtonCollider.Raycast (ray, out hit, 100.0F) && !cantPause)
 			{
 				this.pause ();
 			}

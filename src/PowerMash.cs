@@ -108,9 +108,9 @@ public class PowerMash : MonoBehaviour
 			iPercentPowerBar  = fCurPower/6f;
 			rRay = cGuiCam.ScreenPointToRay (Input.mousePosition);
 
-			// The Lerp factor is fCurPower / 6 * fixedDeltaTime. With a fixed step of 0.02 the bar
-			// reaches its end when fCurPower is 300, and Lerp clamps above that.
-			tPowerBar.position = Vector3.Lerp				(tStartEnd[0].position, tStartEnd[1].position, (iPercentPowerBar * Time.fixedDeltaTime));
+			// The Lerp factor is fCurPower / fLimit[1], so the bar reaches its end at the cap that
+			// passes the phase.
+			tPowerBar.position = Vector3.Lerp				(tStartEnd[0].position, tStartEnd[1].position, (fCurPower / fLimit[1]));
 
 
 			// Order matters: the cap and pass check come before the drain, and at or below

@@ -336,10 +336,8 @@ public class Weightlifting_SelectWeight : MonoBehaviour {
 				Mathf.Lerp (inputCam.transform.position.y, gameCameraPosition.position.y, Time.deltaTime * 2.0f),
 				Mathf.Lerp (inputCam.transform.position.z, gameCameraPosition.position.z, Time.deltaTime * 2.0f));
 
-			// Only the x component of the quaternion is eased. y, z and w keep their current
-			// values.
-			inputCam.transform.rotation = new Quaternion (Mathf.LerpAngle (inputCam.transform.rotation.x, gameCameraPosition.rotation.x, Time.deltaTime * 2.0f),
-				inputCam.transform.rotation.y, inputCam.transform.rotation.z, inputCam.transform.rotation.w);
+			// The rotation eases toward the game camera's in the same way.
+			inputCam.transform.rotation = Quaternion.Slerp (inputCam.transform.rotation, gameCameraPosition.rotation, Time.deltaTime * 2.0f);
 
 			// The mask camera copies the input camera so both views stay aligned during the zoom.
 			defaultMaskCam.transform.position = inputCam.transform.position;

@@ -175,17 +175,17 @@ public class Weightlifting_Timer : MonoBehaviour
         {
             readyTimer += Time.deltaTime;
 
-            // Ready and Go are started again on every frame inside their windows. doOnce keeps
-            // each cue to one play, reaching 1 after ready and 2 after go.
+            // doOnce keeps each cue and its animation to one play, reaching 1 after ready and 2
+            // after go.
             if (readyTimer >= 1.5f && readyTimer <= 3.4f)
             {
                 if (doOnce < 1)
                 {
                     playReadyAudio = true;
                     doOnce++;
+                    StartCoroutine(Ready(0));
                 }
 
-                StartCoroutine(Ready(0));
             }
 
             if (readyTimer >= 3.4f && readyTimer <= 3.9f)
@@ -198,9 +198,9 @@ public class Weightlifting_Timer : MonoBehaviour
                     {
                         powerButtonsColliders[i].enabled = true;
                     }
+                    StartCoroutine(Go(0));
                 }
 
-                StartCoroutine(Go(0));
                 goReady[0].gameObject.SetActive(false);
             }
 
@@ -438,7 +438,7 @@ public class Weightlifting_Timer : MonoBehaviour
 		if (!isReady) 
 		{
 			// t advances by deltaTime / 0.2, so the pop-in takes 0.2 s, about 12 frames at 60 fps.
-			// After each frame, a new Ready2 is started.
+			// Ready2 starts once the pop is done.
 			float fScaleDuration = 0.2f;
 			Vector3 vActualRotation = new Vector3(0,0,0);
 			Vector3 vTargetAngle = new Vector3(0,0,10);
@@ -451,10 +451,10 @@ public class Weightlifting_Timer : MonoBehaviour
 				goReady[0].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 				yield return null;
 				
-				StartCoroutine(Ready2(0));
 				isReady = true;
 				t += Time.deltaTime / fScaleDuration;
 			}
+			StartCoroutine(Ready2(0));
 
 		}
 
@@ -502,11 +502,11 @@ public class Weightlifting_Timer : MonoBehaviour
 				goReady[1].localScale = Vector3.Lerp(vActualSize, vTargetScale, t);
 				yield return null;
 				
-				StartCoroutine(Go2(0));
 				isGo = true;
 				t += Time.deltaTime / fScaleDuration;
 				
 			}
+			StartCoroutine(Go2(0));
 		}
 
 	}

@@ -29,6 +29,21 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void TheArrowScorePopsUpToFullSizeBeforeItFloatsAway()
+		{
+			var g = new Game(7, Ready + "tap TapToStart; wait 1.7; press TouchMove; drag 0 12 0.5; release; wait 2.2; show ArrowScore\n", Archery, FromMenu);
+			Assert.Contains("show ArrowScore: active at (0.0, 0.0, 0.0) text \"8\" scale (2.0, 2.0, 2.0)", g.Output);
+		}
+
+		[Fact]
+		public void SpaceKeepsTheSavedGame()
+		{
+			var g = new Game(7, Ready + "key Space\nwait 0.1\n", Archery, FromMenu, ("characterName", "DA"), ("totalMedals", 2));
+			Assert.Equal("DA", g.Pref("characterName"));
+			Assert.Equal("2", g.Pref("totalMedals"));
+		}
+
+		[Fact]
 		public void ThreeArrowsMakeARoundAndTheSceneReloadsForTheNext()
 		{
 			var g = new Game(7, Ready + Aimed + Next + Held + Next + Held + "tap TapToContinue; wait 0.5\n", Archery, FromMenu);

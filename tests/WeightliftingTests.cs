@@ -6,7 +6,7 @@ namespace Games.Tests
 	{
 		static readonly (string, object) mode = ("gameMode", "weightLifting"), menu = ("fromMenu", "true"), name = ("characterName", "DA");
 		// Play, confirm the preset 50 kg, then the countdown and alternate taps until the power is full, and the lift.
-		const string Lift = "tap PlayButton\ntap Confirm Weight Button\nwait 4.2\n12*tap PowerButton; tap PowerButton2; wait 0.05\ntap LiftButton\n";
+		const string Lift = "tap PlayButton\ntap Confirm Weight Button\nwait 4.2\n12*tap PowerButton; tap PowerButton2; wait 0.05\nshow PowerBar\ntap LiftButton\n";
 
 		[Fact]
 		public void ABalancedLiftScoresItsWeight()
@@ -14,6 +14,8 @@ namespace Games.Tests
 			// With this seed the bar swings to the right ("kanan"): tilting left, then right, holds it.
 			var g = new Game(8, Lift + "2*tilt -0.1; wait 1.5; tilt 0.1; wait 1.5\n", mode, menu, name);
 			Assert.Equal("50", g.Pref("wl_round1Score"));
+			// The power bar is full when the mashing passes.
+			Assert.Contains("show PowerBar: inactive at (-6.0, 2.0", g.Output);
 			Assert.Equal("50", g.Pref("wl_LastWeightLifted"));
 			Assert.Equal("50", g.Pref("weightLiftingBest"));
 			Assert.NotNull(g.Pref("wl_alienRound1Score"));
