@@ -135,7 +135,8 @@ public class Weightlifting_Balance : MonoBehaviour
     void Update()
     {
 
-        if (Weightlifting_StatesManager.instance.inBalancePhase == true && Weightlifting_Timer.instance.startBalancePhaseTimer)
+        // The drift is per frame, so it waits while the game is paused (time scale 0).
+        if (Weightlifting_StatesManager.instance.inBalancePhase == true && Weightlifting_Timer.instance.startBalancePhaseTimer && Time.timeScale > 0)
         {
             if (action != "stop")
             {

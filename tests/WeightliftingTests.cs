@@ -25,6 +25,14 @@ namespace Games.Tests
 		}
 
 		[Fact]
+		public void APauseInTheBalanceKeepsTheLift()
+		{
+			var g = new Game(8, Lift + "tilt -0.1; wait 1.5\ntap PauseButton\nwait 3\ntap CloseButton\ntilt 0.1; wait 1.5\ntilt -0.1; wait 1.5; tilt 0.1; wait 1.5\n", mode, menu, name);
+			Assert.DoesNotContain("LOSE", g.Output);
+			Assert.Equal("50", g.Pref("wl_round1Score"));
+		}
+
+		[Fact]
 		public void AnUnbalancedLiftFails()
 		{
 			var g = new Game(8, Lift + "wait 2\n", mode, menu, name);
