@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -7,9 +6,6 @@ using UnityEngine.SceneManagement;
 /// game mode, then loads it from Resources.
 /// </summary>
 public class ChooseAnimationController : MonoBehaviour {
-    static Dictionary<string, int> db;
-    static Dictionary<string, int> dc;
-
     void Awake() {
         string gameOrTitle = string.Empty;
         string gender = string.Empty;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Scoreboard for a three-round match: three arrows per round, player round totals against a random

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Handles the tap that starts the draw, then zooms and tilts the overview camera before handing

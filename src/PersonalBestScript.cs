@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class PersonalBestScript : MonoBehaviour {
 
-	public PersonalBestScript()
-	{}
-
-
 	// Use this for initialization
 	void Awake () 
 	{
