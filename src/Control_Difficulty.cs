@@ -30,7 +30,7 @@ public class Control_Difficulty : MonoBehaviour
 	{
 		fTimer = 0;
 		tBullseye = GameObject.Find ("GO_Bullseye").transform;
-		sControlWind = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_Wind>() as Control_Wind;
+		sControlWind = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_Wind>();
 		// Level is fixed for the scene's lifetime; 0 easy, 1 medium, 2 hard, 3 or more trophy.
 		iLevel = MedalScript.instance.getMedals ();
 		isDoOnce = false;

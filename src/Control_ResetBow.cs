@@ -73,10 +73,10 @@ public class Control_ResetBow : MonoBehaviour
 	{
 		sPauseMenuManager = GameObject.Find ("PauseMenuManager").GetComponent<PauseMenuManager> ();
 		goMainCamera = GameObject.FindGameObjectWithTag ("MainCamera");
-		sControlBow = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_Bow>() as Control_Bow;
-		sControlStartGame = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_StartGame>() as Control_StartGame;
-		sControlCameraRelease = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_CameraRelease>() as Control_CameraRelease;
-		sControlTarget = GameObject.Find("GO_Bullseye").GetComponent<Control_Target>() as Control_Target;
+		sControlBow = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_Bow>();
+		sControlStartGame = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_StartGame>();
+		sControlCameraRelease = GameObject.FindGameObjectWithTag("GameManager").GetComponent<Control_CameraRelease>();
+		sControlTarget = GameObject.Find("GO_Bullseye").GetComponent<Control_Target>();
 		sControlScoreboard = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<Control_Scoreboard> ();
 		sControlWind = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<Control_Wind> ();
 		sControlSound = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<Control_Sound> ();
@@ -130,11 +130,11 @@ public class Control_ResetBow : MonoBehaviour
 					// on an equal or higher score.
 					if (PlayerPrefs.GetString ("gameMode") == "archery" && PlayerPrefs.GetFloat("archeryBest") <= 0)
 					{
-						PlayerPrefs.SetFloat ("archeryBest", (float)sControlScoreboard.iFinalScore);
+						PlayerPrefs.SetFloat ("archeryBest", sControlScoreboard.iFinalScore);
 					}
 					else if (PlayerPrefs.GetString ("gameMode") == "archery" && sControlScoreboard.iFinalScore >= PlayerPrefs.GetFloat("archeryBest"))
 					{
-						PlayerPrefs.SetFloat ("archeryBest", (float)sControlScoreboard.iFinalScore);
+						PlayerPrefs.SetFloat ("archeryBest", sControlScoreboard.iFinalScore);
 					}
 
 					isGoToPodium = true;

@@ -80,16 +80,16 @@ public class Weightlifting_SelectWeight : MonoBehaviour {
 		}
 
 		for (int i = 0; i < plusButtons.Length; i++) {
-			plusButtons [i] = GameObject.Find ("Plus" + (i + 1)) as GameObject;
+			plusButtons [i] = GameObject.Find ("Plus" + (i + 1));
 			plusButtonColliders [i] = plusButtons[i].GetComponent <Collider> ();
 		}
 
 		for (int i = 0; i < minusButtons.Length; i++) {
-			minusButtons [i] = GameObject.Find ("Minus" + (i + 1)) as GameObject;
+			minusButtons [i] = GameObject.Find ("Minus" + (i + 1));
 			minusButtonColliders [i] = minusButtons[i].GetComponent <Collider> ();
 		}
 
-		confirmWeightButton = GameObject.Find ("Confirm Weight Button") as GameObject;
+		confirmWeightButton = GameObject.Find ("Confirm Weight Button");
         tutorial = GameObject.Find("TUTORIAL");
     }
 
