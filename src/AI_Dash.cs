@@ -281,7 +281,6 @@ public class AI_Dash : MonoBehaviour {
         if (isHurdle) {
             //Create a Raycast to Detect Hurdle
             Vector3 vRight = tAlien.TransformDirection(Vector3.right * iRayLine);
-            Vector3 vRightHed = tAlien.TransformDirection(Vector3.right * iRayLine);
             vOffset = Vector3.up;
             //Create a Raycast to Detect Jump
             Vector3 vRightHead = tAlien.TransformDirection(Vector3.right * iRayHurdle);
@@ -289,7 +288,7 @@ public class AI_Dash : MonoBehaviour {
             Vector3 vGravityDown = tAlien.TransformDirection(Vector3.down * iRayGround);
             // The second ray starts iDetectLine units below the pivot, so hurdles lower than the
             // body ray are caught too.
-            if (Physics.Raycast(tAlien.position, vRight, out rHitGravity, iRayLine) || Physics.Raycast(tAlien.position + vOffset * -iDetectLine, vRightHed, out rHitGravity, iRayLine)) {
+            if (Physics.Raycast(tAlien.position, vRight, out rHitGravity, iRayLine) || Physics.Raycast(tAlien.position + vOffset * -iDetectLine, vRight, out rHitGravity, iRayLine)) {
                 if (rHitGravity.collider.tag == "Hurdle") {
                     // Touching a hurdle drops the speed to a crawl. If the runner is airborne, it
                     // is also forced to fall straight away.

@@ -231,12 +231,11 @@ public class Control_Run : MonoBehaviour {
 
 		if (isHurdle) {
 
-			Vector3 down = tCharacter.TransformDirection(Vector3.right * iRayLine);
-			Vector3 downy = tCharacter.TransformDirection(Vector3.right * iRayLine);
+			Vector3 vRight = tCharacter.TransformDirection(Vector3.right * iRayLine);
 			vOffset = Vector3.up;
 			// Two forward rays, at the body and iDetectLine lower; hitting a hurdle sets the speed
 			// to 5 and counts the hit once until some other collider is seen.
-			if (Physics.Raycast(tCharacter.position, down, out rHitGravity, iRayLine) || Physics.Raycast(tCharacter.position + vOffset * -iDetectLine, downy, out rHitGravity, iRayLine)) {
+			if (Physics.Raycast(tCharacter.position, vRight, out rHitGravity, iRayLine) || Physics.Raycast(tCharacter.position + vOffset * -iDetectLine, vRight, out rHitGravity, iRayLine)) {
 				if (rHitGravity.collider.tag == "Hurdle") {
 					fPowerRun = 5f;
 					if (!isHitHurdle) {
@@ -249,8 +248,8 @@ public class Control_Run : MonoBehaviour {
 					isHitHurdle = false;
 				}
 			}
-			Debug.DrawRay(tCharacter.position, down, Color.blue);
-			Debug.DrawRay(tCharacter.position + vOffset * -iDetectLine, downy, Color.blue);
+			Debug.DrawRay(tCharacter.position, vRight, Color.blue);
+			Debug.DrawRay(tCharacter.position + vOffset * -iDetectLine, vRight, Color.blue);
 		}
 	}
 

@@ -140,7 +140,7 @@ public class ThrowSimulation : MonoBehaviour {
         if (Javelin.transform.position.x >= midX) {
             //unlocks the javelin rotation
             Vector3 relativePos = Target.position - rotatingJavelin.position;
-            Quaternion rotation = Quaternion.LookRotation(Target.position - rotatingJavelin.position);
+            Quaternion rotation = Quaternion.LookRotation(relativePos);
 
             //locks later part of the rotation, just in case the targetting rotate it 
             rotation.x = 0.0f;
