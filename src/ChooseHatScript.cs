@@ -126,24 +126,24 @@ public class ChooseHatScript : MonoBehaviour {
 	void hideEyesForMask() {
 		// Maps the character name to 0..3 only to single out DO (3). An unknown name leaves it at
 		// 0.
-		int temp = 0;
+		int characterIndex = 0;
 		switch (PlayerPrefs.GetString ("characterName")) {
 		case "DA":
-			temp = 0;
+			characterIndex = 0;
 			break;
 		case "DU":
-			temp = 1;
+			characterIndex = 1;
 			break;
 		case "DI":
-			temp = 2;
+			characterIndex = 2;
 			break;
 		case "DO":
-			temp = 3;
+			characterIndex = 3;
 			break;
 		}
 		// Hat 20 is the skull mask. It hides the eyes for DA, DU and DI, but DO keeps its eyes
 		// under the same hat number.
-		if (hatNum == 20 && temp != 3 && Eyes.activeInHierarchy == true)
+		if (hatNum == 20 && characterIndex != 3 && Eyes.activeInHierarchy == true)
 			Eyes.SetActive (false);
 	}
 

@@ -353,9 +353,9 @@ public class Control_JavelinRunScript : MonoBehaviour
         // Two passes handle input. The "Moved" block only acts when exactly one finger is down.
         // The "Began" block accepts one or two fingers, so a second finger can tap the other
         // button.
-        int touch = Input.touchCount;
+        int iTouchCount = Input.touchCount;
 
-        for (int i = 0; i < touch; i++)
+        for (int i = 0; i < iTouchCount; i++)
         {
             if (Input.touchCount == 1)
             {

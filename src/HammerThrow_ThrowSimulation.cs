@@ -124,10 +124,10 @@ public class HammerThrow_ThrowSimulation : MonoBehaviour
             magnitude = GetComponent<HammerThrow_Input>().powerAccumulated;
             // Range formula v^2 sin(2a)/g written as 2 v^2 cos(a) sin(a)/g, then scaled by 10 and
             // shifted and stretched into scene x.
-            float v = ((2f * Mathf.Pow(magnitude, 2)) / gravity);
-            float v2 = Mathf.Cos(angle * Mathf.PI / 180);
-            float v3 = Mathf.Sin(angle * Mathf.PI / 180);
-            targetXPos = ((v * v2 * v3) * 10);
+            float rangeFactor = ((2f * Mathf.Pow(magnitude, 2)) / gravity);
+            float cosAngle = Mathf.Cos(angle * Mathf.PI / 180);
+            float sinAngle = Mathf.Sin(angle * Mathf.PI / 180);
+            targetXPos = ((rangeFactor * cosAngle * sinAngle) * 10);
 
             targetXPos -= offset;
             targetXPos *= 1.588f;

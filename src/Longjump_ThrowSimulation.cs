@@ -94,12 +94,12 @@ public class Longjump_ThrowSimulation : MonoBehaviour {
 			magnitude = GetComponent<Longjump_Input>().powerAccumulated;
 		
 			//	xPos = 2v^2 * cos(angle) * sin(angle)/gravity
-			float a = 2* Mathf.Pow (magnitude, 2)/gravity;
-			float b = Mathf.Cos (angle*Mathf.PI /180);
-			float c = Mathf.Sin (angle*Mathf.PI /180);
-			// With power 10 and angle 45: a = 2, cos·sin = 0.5, giving 1 before scaling by 10, the
-			// offset and 0.405.
-			targetXPos = a*b*c;
+			float rangeFactor = 2* Mathf.Pow (magnitude, 2)/gravity;
+			float cosAngle = Mathf.Cos (angle*Mathf.PI /180);
+			float sinAngle = Mathf.Sin (angle*Mathf.PI /180);
+			// With power 10 and angle 45: rangeFactor = 2, cos·sin = 0.5, giving 1 before scaling by
+			// 10, the offset and 0.405.
+			targetXPos = rangeFactor*cosAngle*sinAngle;
 			targetXPos = targetXPos * 10;
 			targetXPos = targetXPos - offset;
 			targetXPos = targetXPos * 0.405f;

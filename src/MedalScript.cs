@@ -81,35 +81,35 @@ public class MedalScript : MonoBehaviour
 	{
 		// Swimming is stored under "swimMedals", not "swimmingMedals", so the key differs from the
 		// mode name.
-		int i = 0;
+		int medals = 0;
 		switch(PlayerPrefs.GetString("gameMode"))
 		{
 			case "dash":
-				i = PlayerPrefs.GetInt("dashMedals");
+				medals = PlayerPrefs.GetInt("dashMedals");
 				break;
 			case "hurdle":
-				i = PlayerPrefs.GetInt("hurdleMedals");
+				medals = PlayerPrefs.GetInt("hurdleMedals");
 				break;
 			case "swimming":
-				i = PlayerPrefs.GetInt("swimMedals");
+				medals = PlayerPrefs.GetInt("swimMedals");
 				break;
 			case "javelin":
-				i = PlayerPrefs.GetInt("javelinMedals");
+				medals = PlayerPrefs.GetInt("javelinMedals");
 				break;
 			case "archery":
-				i = PlayerPrefs.GetInt("archeryMedals");
+				medals = PlayerPrefs.GetInt("archeryMedals");
 				break;
 			case "weightLifting":
-				i = PlayerPrefs.GetInt("weightLiftingMedals");
+				medals = PlayerPrefs.GetInt("weightLiftingMedals");
 				break;
 			case "hammerThrow":
-				i = PlayerPrefs.GetInt("hammerThrowMedals");
+				medals = PlayerPrefs.GetInt("hammerThrowMedals");
 				break;
 			case "longJump":
-				i = PlayerPrefs.GetInt("longJumpMedals");
+				medals = PlayerPrefs.GetInt("longJumpMedals");
 				break;
 		}
-		return i;
+		return medals;
 	}
 
 
@@ -119,37 +119,37 @@ public class MedalScript : MonoBehaviour
 	/// </summary>
 	public void medalAchieve()	//to show the medals you have collected
 	{
-		int i = getMedals();
+		int medals = getMedals();
 
-		if(i == 0)
+		if(medals == 0)
 		{
 			goMedalEasy.SetActive(false);
 			goMedalMedium.SetActive(false);
 			goMedalHard.SetActive(false);
 			goTrophy.SetActive(false);
 		}
-		else if(i == 1)
+		else if(medals == 1)
 		{
 			goMedalEasy.SetActive(true);
 			goMedalMedium.SetActive(false);
 			goMedalHard.SetActive(false);
 			goTrophy.SetActive(false);
 		}
-		else if(i == 2)
+		else if(medals == 2)
 		{
 			goMedalEasy.SetActive(true);
 			goMedalMedium.SetActive(true);
 			goMedalHard.SetActive(false);
 			goTrophy.SetActive(false);
 		}
-		else if(i == 3)
+		else if(medals == 3)
 		{
 			goMedalEasy.SetActive(true);
 			goMedalMedium.SetActive(true);
 			goMedalHard.SetActive(true);
 			goTrophy.SetActive(false);
 		}
-		else if(i == 4)
+		else if(medals == 4)
 		{
 			goMedalEasy.SetActive(true);
 			goMedalMedium.SetActive(true);

@@ -109,17 +109,17 @@ public class Weightlifting_SelectWeight : MonoBehaviour {
 		marqueeRight = GameObject.Find ("marqueeRight").transform;
 
 		if (PlayerPrefs.HasKey ("wl_LastWeightLifted")) {
-			int temp = PlayerPrefs.GetInt ("wl_LastWeightLifted");
-			int num = 0;
-			// The preset is one above the last lift, e.g. 174 gives num 175, shown as 1, 7, 5. A
-			// last lift of 999 or more leaves num at 0, shown as 0, 0, 0. With no stored lift the
-			// preset is 050.
-			if (temp < 999)
-				num = temp + 1;
+			int lastLift = PlayerPrefs.GetInt ("wl_LastWeightLifted");
+			int presetWeight = 0;
+			// The preset is one above the last lift, e.g. 174 gives presetWeight 175, shown as 1, 7,
+			// 5. A last lift of 999 or more leaves presetWeight at 0, shown as 0, 0, 0. With no
+			// stored lift the preset is 050.
+			if (lastLift < 999)
+				presetWeight = lastLift + 1;
 			
-			num1 = (((num % 1000) - (num % 100)) / 100);		
-			num2 = (((num % 100) - (num % 10)) / 10);		
-			num3 = (num % 10);
+			num1 = (((presetWeight % 1000) - (presetWeight % 100)) / 100);		
+			num2 = (((presetWeight % 100) - (presetWeight % 10)) / 10);		
+			num3 = (presetWeight % 10);
 		} else {
 			num1 = 0;
 			num2 = 5;
@@ -458,9 +458,9 @@ public class Weightlifting_SelectWeight : MonoBehaviour {
 	{
 		// weight / 50 is integer division before the float conversion, e.g. 175 gives 3, so
 		// totalResistance is 12. This amount is added to every entry of fMinusPower.
-		float dummyWeight = weight / 50;
-		int resistancePerKg = 4;
-		totalResistance = dummyWeight * resistancePerKg;
+		float weightSteps = weight / 50;
+		int resistancePerStep = 4;
+		totalResistance = weightSteps * resistancePerStep;
 		for (int i = 0; i < GetComponent<PowerMash>().fMinusPower.Length; i++) 
 			GetComponent<PowerMash>().fMinusPower[i] += totalResistance;
 	}
@@ -470,12 +470,12 @@ public class Weightlifting_SelectWeight : MonoBehaviour {
 		float addSwing = .0005f;
 		// Integer steps of 50 kg. 50–99 gives 1, which is set to 0 so the lightest bars get only
 		// the base sway. 200 gives 4, so moveBySmall is 0.012.
-		int dummyWeight = weight / 50;
-		if (dummyWeight == 1)
-			dummyWeight = 0;
-		GetComponent<Weightlifting_Balance> ().moveBySmall = .01f + (dummyWeight * addSwing);
-		GetComponent<Weightlifting_Balance> ().moveByMedium = .02f + (dummyWeight * addSwing);
-		GetComponent<Weightlifting_Balance> ().moveByLarge = .03f + (dummyWeight * addSwing);
+		int weightSteps = weight / 50;
+		if (weightSteps == 1)
+			weightSteps = 0;
+		GetComponent<Weightlifting_Balance> ().moveBySmall = .01f + (weightSteps * addSwing);
+		GetComponent<Weightlifting_Balance> ().moveByMedium = .02f + (weightSteps * addSwing);
+		GetComponent<Weightlifting_Balance> ().moveByLarge = .03f + (weightSteps * addSwing);
 	}
 
 	private void marqueeText()
